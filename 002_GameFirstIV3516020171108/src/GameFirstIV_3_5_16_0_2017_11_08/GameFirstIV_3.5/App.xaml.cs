@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace GameFirst_IV_3
+{
+    public partial class App : Application
+    {
+    }
+}
