@@ -97,6 +97,20 @@ namespace GameFirst_IV_3
             wifi_title.Content = "5 GHz";
             wifiBtncontrol();
         }
+        //show the selected band's button pressed
+        private void wifiBtncontrol()
+        {
+            if (wifimode == "2.4")
+            {
+                wifi_24_btn.Source = new BitmapImage(new Uri("images/monitor/wifi/24g/24_d.png", UriKind.RelativeOrAbsolute));
+                wifi_5_btn.Source = new BitmapImage(new Uri("images/monitor/wifi/5g/5_n.png", UriKind.RelativeOrAbsolute));
+            }
+            else
+            {
+                wifi_24_btn.Source = new BitmapImage(new Uri("images/monitor/wifi/24g/24_n.png", UriKind.RelativeOrAbsolute));
+                wifi_5_btn.Source = new BitmapImage(new Uri("images/monitor/wifi/5g/5_d.png", UriKind.RelativeOrAbsolute));
+            }
+        }
         /*========================reset labels------------win========================*/
         //resettab
         private void resettab(String tab)

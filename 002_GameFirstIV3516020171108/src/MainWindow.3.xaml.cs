@@ -219,6 +219,76 @@ namespace GameFirst_IV_3
             click_Monitor_function();
         }
 
+        /* Bandwidth Button */
+
+        private void bendwidth_tab_MouseDown(object sender, MouseButtonEventArgs e)
+        {
+            bandwidth_tab.Source = new BitmapImage(new Uri("images/tabs/level1/tab_d.png", UriKind.Relative));
+            bandwidth_label.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.BrushConverter().ConvertFrom("#FFFFFFFF");
+        }
+
+        private void bendwidth_tab_MouseEnter(object sender, MouseEventArgs e)
+        {
+            if (tabselect != "bendwidth")
+            {
+                bandwidth_tab.Source = new BitmapImage(new Uri("images/tabs/level1/tab_o.png", UriKind.Relative));
+                bandwidth_label.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.BrushConverter().ConvertFrom("#c8c8c8");
+            }
+        }
+
+        private void bendwidth_tab_MouseLeave(object sender, MouseEventArgs e)
+        {
+            if (tabselect != "bendwidth")
+            {
+                bandwidth_tab.Source = new BitmapImage(new Uri("images/tabs/level1/tab_n.png", UriKind.Relative));
+                bandwidth_label.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.BrushConverter().ConvertFrom("#a9a9a9");
+            }
+        }
+
+        private void bendwidth_tab_MouseUp(object sender, MouseButtonEventArgs e)
+        {
+            tabselect = "bendwidth";
+            resettab(tabselect);
+            main_tabcontrol.SelectedItem = bandwidth_controltab;
+            bandwidth_download.Text = defaultSpeed_d; //saved speed (speedset.log)
+            bandwidth_upload.Text = defaultSpeed_u;
+        }
+
+        /* Information Button */
+
+        private void information_tab_MouseDown(object sender, MouseButtonEventArgs e)
+        {
+            information_tab.Source = new BitmapImage(new Uri("images/tabs/level1/tab_d.png", UriKind.Relative));
+            information_label.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.BrushConverter().ConvertFrom("#FFFFFFFF");
+        }
+
+        private void information_tab_MouseEnter(object sender, MouseEventArgs e)
+        {
+            if (tabselect != "information")
+            {
+                information_tab.Source = new BitmapImage(new Uri("images/tabs/level1/tab_o.png", UriKind.Relative));
+                information_label.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.BrushConverter().ConvertFrom("#c8c8c8");
+            }
+        }
+
+        private void information_tab_MouseLeave(object sender, MouseEventArgs e)
+        {
+            if (tabselect != "information")
+            {
+                information_tab.Source = new BitmapImage(new Uri("images/tabs/level1/tab_n.png", UriKind.Relative));
+                information_label.Foreground = (System.Windows.Media.Brush)new System.Windows.Media.BrushConverter().ConvertFrom("#a9a9a9");
+            }
+        }
+
+        private void information_tab_MouseUp(object sender, MouseButtonEventArgs e)
+        {
+            tabselect = "information";
+            resettab(tabselect);
+            main_tabcontrol.SelectedItem = information_controltab;
+            information_tab2 = "network";
+            click_info_network_function();
+        }
+
 
         private void click_Monitor_function()
         {
@@ -296,6 +366,57 @@ namespace GameFirst_IV_3
                 default:
                     top5control(list[list.Count - 1][0], Convert.ToDouble(list[list.Count - 1][1]), list[list.Count - 2][0], Convert.ToDouble(list[list.Count - 2][1]), list[list.Count - 3][0], Convert.ToDouble(list[list.Count - 3][1]), list[list.Count - 4][0], Convert.ToDouble(list[list.Count - 4][1]), list[list.Count - 5][0], Convert.ToDouble(list[list.Count - 5][1]));
                     break;
+            }
+        }
+
+        //top five apps by total bytes, in ascending order: the top one is the last
+        private List<string[]> returnTop5Value()
+        {
+            List<string[]> list = totalTranList.ToList().Where(app => !whitelistData.Contains(app[0]) && Convert.ToDouble(app[1]) > 0).OrderBy(app => Convert.ToDouble(app[1])).ToList();
+            return list.Skip(Math.Max(0, list.Count - 5)).ToList();
+        }
+
+        private List<UIElement> top5items = new List<UIElement>(); //name labels and bars drawn in top5_panel
+
+        //draw the ranked apps ("" for none) as bars in their share of the largest value, on the _0p.._100p scale
+        private void top5control(string name1, double value1, string name2, double value2, string name3, double value3, string name4, double value4, string name5, double value5)
+        {
+            for (int i = 0; i < top5items.Count; i++)
+            {
+                top5_panel.Children.Remove(top5items[i]);
+            }
+            top5items.Clear();
+
+            string[] names = { name1, name2, name3, name4, name5 };
+            double[] values = { value1, value2, value3, value4, value5 };
+            double left = _0p.Margin.Left;
+            double length = _100p.Margin.Left - _0p.Margin.Left;
+            for (int i = 0; i < names.Length; i++)
+            {
+                if (names[i] == "" || value1 <= 0)
+                {
+                    continue;
+                }
+                Label nameLabel = new Label();
+                nameLabel.Content = names[i];
+                nameLabel.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#e4e4e4"));
+                nameLabel.Width = left - 30;
+                nameLabel.HorizontalAlignment = HorizontalAlignment.Left;
+                nameLabel.VerticalAlignment = VerticalAlignment.Top;
+                nameLabel.Margin = new Thickness(30, 76 + i * 64, 0, 0);
+
+                System.Windows.Shapes.Rectangle bar = new System.Windows.Shapes.Rectangle();
+                bar.Fill = new SolidColorBrush((Color)ColorConverter.ConvertFromString(colorArray[i][3]));
+                bar.Width = length * values[i] / value1;
+                bar.Height = 24;
+                bar.HorizontalAlignment = HorizontalAlignment.Left;
+                bar.VerticalAlignment = VerticalAlignment.Top;
+                bar.Margin = new Thickness(left + 10, 78 + i * 64, 0, 0);
+
+                top5_panel.Children.Add(nameLabel);
+                top5_panel.Children.Add(bar);
+                top5items.Add(nameLabel);
+                top5items.Add(bar);
             }
         }
     }

@@ -15,7 +15,6 @@ using System.Threading;
 using System.Windows.Threading;
 using nfapinet;
 using System.Windows.Controls.Primitives;
-using FLEXDE;
 
 namespace GameFirst_IV_3
 {

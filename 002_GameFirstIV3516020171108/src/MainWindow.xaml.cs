@@ -750,7 +750,7 @@ namespace GameFirst_IV_3
             {
                 try
                 {
-                    this.tmprawdata = this.NFtmprawdata.ToList<String>();
+                    this.tmprawdata = MainWindow.NFtmprawdata.ToList<String>();
                 }
                     
                 catch

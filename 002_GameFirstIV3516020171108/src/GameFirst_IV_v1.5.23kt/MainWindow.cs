@@ -158,6 +158,18 @@ namespace GameFirst_IV_3
         private bool update = false;
         private bool core_static = true;
 
+        //shared with the packet filter (EventHandler)
+        public static bool onoff = true; //filter switch, starts on as core_static
+        public static bool datareading; //EventHandler is writing NFtmprawdata
+        public static List<string> NFtmprawdata = new List<string>(); //traffic lines handed on by EventHandler
+
+        //nfapi
+        private static List<NF_RULE> rulelist = new List<NF_RULE>(); //rules added for the game list
+        EventHandler m_eh = new EventHandler(); //packet filter callbacks
+        Thread CheckProcess = new Thread(new ThreadStart(getprocess)); //adds rules for running game processes
+
+        delegate void uicontrol();
+
         public MainWindow()
         {
             Process[] processes = Process.GetProcessesByName("GameFirst IV");

@@ -3,7 +3,6 @@ using System.Net.NetworkInformation;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Effects;
-using NfApiDriverClient;
 namespace GameFirst_IV_3
 {
 }

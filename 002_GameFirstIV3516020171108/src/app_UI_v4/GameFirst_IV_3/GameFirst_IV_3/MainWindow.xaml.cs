@@ -23,7 +23,6 @@ using Microsoft.Win32;
 using System.Security.Cryptography;
 using System.Security.Principal;
 using System.Management;
-using NFAPINET;
 using Application = System.Windows.Application;
 using ListBox = System.Windows.Controls.ListBox;
 using TextBox = System.Windows.Controls.TextBox;

@@ -10,12 +10,6 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.IO;
 using System.Collections;
-using GameFirst_IV_3.Model;
-using GameFirst_IV_3.GetProcessInfo;
-using GameFirst_IV_3.Service;
-using GameFirst_IV_3.Locator;
-using GameFirst_IV_3.Helper;
-using GameFirst_IV_3.Panels;
 using System.Net.NetworkInformation;
 
 namespace GameFirst_IV_3

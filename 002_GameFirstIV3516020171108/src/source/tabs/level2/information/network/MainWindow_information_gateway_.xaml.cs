@@ -7,7 +7,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Windows.Media.Effects;
-using NfApiDriverClient;
 using System.Windows.Resources;
 namespace GameFirst_IV_3
 {
