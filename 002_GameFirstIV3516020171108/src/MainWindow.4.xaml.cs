@@ -78,7 +78,7 @@ namespace GameFirst_IV_3
                     game_list.Add("chariot");
                     game_list.Add("endpoint");
                     game_list.Add("iperf3");
-                    game_list.Add("NvBackend.exe");
+                    game_list.Add("NvBackend");
                     game_list.Add("ScriptedSandbox64");
                     game_list.Add("WUDFHost");
             for (; ;)

@@ -192,20 +192,22 @@ namespace GameFirst_IV_3
                                                                                             {
                                                                                                 if (this.teamingData[x][2] == this.NetWorkCardInfo[y][3])
                                                                                                 {
-                                                                                                    if (this.totalLenReceiveList[1][0] == this.NetWorkCardInfo[y][0])
+                                                                                                    if (this.totalLenReceiveList[l][0] == this.NetWorkCardInfo[y][0])
                                                                                                     {
                                                                                                         int num = Convert.ToInt32(this.totalLenReceiveList[l][1]) + Convert.ToInt32(Regex.Replace(location[4], @"LEN=", String.Empty));
                                                                                                         this.totalLenReceiveList[l][1] = num.ToString();
+                                                                                                        appsendadd = true;
                                                                                                         break;
                                                                                                     }
                                                                                                 }
                                                                                             }
                                                                                             else
                                                                                             {
-                                                                                                if (this.totalLenReceiveList[1][0] == this.NetWorkCardInfo[y][0])
+                                                                                                if (this.totalLenReceiveList[l][0] == this.NetWorkCardInfo[y][0])
                                                                                                 {
                                                                                                     int num = Convert.ToInt32(this.totalLenReceiveList[l][1]) + Convert.ToInt32(Regex.Replace(location[4], @"LEN=", String.Empty));
                                                                                                     this.totalLenReceiveList[l][1] = num.ToString();
+                                                                                                    appsendadd = true;
                                                                                                     break;
                                                                                                 }
                                                                                             }
@@ -324,20 +326,22 @@ namespace GameFirst_IV_3
                                                                                                 {
                                                                                                     if (this.teamingData[x][2] == this.NetWorkCardInfo[y][3])
                                                                                                     {
-                                                                                                        if (this.totalLenSendList[1][0] == this.NetWorkCardInfo[y][0])
+                                                                                                        if (this.totalLenSendList[l][0] == this.NetWorkCardInfo[y][0])
                                                                                                         {
                                                                                                             int num = Convert.ToInt32(this.totalLenSendList[l][1]) + Convert.ToInt32(Regex.Replace(location[4], @"LEN=", String.Empty));
                                                                                                             this.totalLenSendList[l][1] = num.ToString();
+                                                                                                            appsendadd = true;
                                                                                                             break;
                                                                                                         }
                                                                                                     }
                                                                                                 }
                                                                                                 else
                                                                                                 {
-                                                                                                    if (this.totalLenSendList[1][0] == this.NetWorkCardInfo[y][0])
+                                                                                                    if (this.totalLenSendList[l][0] == this.NetWorkCardInfo[y][0])
                                                                                                     {
                                                                                                         int num = Convert.ToInt32(this.totalLenSendList[l][1]) + Convert.ToInt32(Regex.Replace(location[4], @"LEN=", String.Empty));
                                                                                                         this.totalLenSendList[l][1] = num.ToString();
+                                                                                                        appsendadd = true;
                                                                                                         break;
                                                                                                     }
                                                                                                 }

@@ -369,7 +369,7 @@ namespace GameFirst_IV_3
                     string proc = null;
                     try
                     {
-                        proc = "database\\tmp\\" + totalLenSendList[i][0] + ".log";
+                        proc = "database\\tmp\\up_" + totalLenSendList[i][0] + ".log";
                     }
                     catch
                     { }
@@ -609,7 +609,7 @@ namespace GameFirst_IV_3
                 {
                     if (LanmonitorChartList[i][1].ToString() == "1")
                     {
-                        string proc = LanmonitorChartList[i][0].ToString().Split('.')[0];
+                        string proc = LanmonitorChartList[i][0].ToString();
 
                         string[] networkData = new string[60];
                         try
@@ -665,7 +665,7 @@ namespace GameFirst_IV_3
                 {
                     if (LanmonitorChartList[i][1].ToString() == "1")
                     {
-                        string proc = LanmonitorChartList[i][0].ToString().Split('.')[0];
+                        string proc = LanmonitorChartList[i][0].ToString();
 
                         string[] networkData = new string[60];
                         try

@@ -2311,7 +2311,7 @@ namespace GameFirst_IV_3
             {
                 idlistflag.ReleaseMutex();
             }
-            speed = 0;
+            speed = double.MaxValue; //no line in setspeed_list: no cap
             for (int i = 0; i < speedcontroldown.Count; i++)
             {
                 try
@@ -2596,7 +2596,7 @@ namespace GameFirst_IV_3
                     }
             }
             double speed;
-            speed = 0;
+            speed = double.MaxValue; //no line in setspeed_list: no cap
             for (int i = 0; i < speedcontrolup.Count; i++)
             {
                 try
@@ -3071,10 +3071,9 @@ namespace GameFirst_IV_3
                         blockFlag.ReleaseMutex();
                         qoslistFlag.ReleaseMutex();
                     }
-                    if (pname == "uTorrent.exe" || pname == "utorrentie.exe" || pname == "BitTorrent.exe" || pname == "BitComet.exe" || pname == "BitSpirit.exe" || pname == "emule.exe")
+                    if (qoschk && (pname == "uTorrent.exe" || pname == "utorrentie.exe" || pname == "BitTorrent.exe" || pname == "BitComet.exe" || pname == "BitSpirit.exe" || pname == "emule.exe"))
                     {
 
-                        if (qoschk)
                             if (sendCount > 1000000)
                             {
                                 try
@@ -3103,11 +3102,6 @@ namespace GameFirst_IV_3
                         }
                         catch { }
                     }
-                    try
-                    {
-                        NFAPI.nf_udpPostSend(id, remoteAddress, buf, len, options);
-                    }
-                    catch { }
                 }
             }
             else
