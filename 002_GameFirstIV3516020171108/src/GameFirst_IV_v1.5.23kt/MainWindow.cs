@@ -338,7 +338,7 @@ namespace GameFirst_IV_3
         private void updatedatabase()
         {//update application database
             var getdata = new System.Windows.Forms.WebBrowser();
-            getdata.Navigate("http://203.0.113.11/update/getupdatevalue.php");
+            getdata.Navigate(System.Configuration.ConfigurationManager.AppSettings["DatabaseUpdateServer"] + "/update/getupdatevalue.php");
             getdata.Navigated += CheckUpdate_Navigated; //find database update time
         }
 
@@ -476,11 +476,11 @@ namespace GameFirst_IV_3
         {
             string info = getupdateInfo();
             //sendinfo
-            var addRequest = (HttpWebRequest)WebRequest.Create("http://update-server.example/update/sendInfo.php?info=" + info);
+            var addRequest = (HttpWebRequest)WebRequest.Create(System.Configuration.ConfigurationManager.AppSettings["UpdateServer"] + "/update/sendInfo.php?info=" + info);
             addRequest.Method = "GET";
 
             var getdata = new System.Windows.Forms.WebBrowser();
-            getdata.Navigate("http://update-server.example/update/getversiondata.php");
+            getdata.Navigate(System.Configuration.ConfigurationManager.AppSettings["UpdateServer"] + "/update/getversiondata.php");
             getdata.Navigated += checkUpdate_Navigated; //check version
         }
 
@@ -508,7 +508,7 @@ namespace GameFirst_IV_3
 
         private void more_MouseUp(object sender, MouseButtonEventArgs e)
         {
-            Process.Start("http://update-server.example/qanda/");
+            Process.Start(System.Configuration.ConfigurationManager.AppSettings["UpdateServer"] + "/qanda/");
         }
 
         private void helpclosepopup_MouseUp(object sender, System.Windows.Input.MouseEventArgs e)
