@@ -10,8 +10,7 @@ namespace nfapinet
 {
     public enum NF_STATUS
     {
-        NF_STATUS_SUCCESS = 0,
-        NF_STATUS_FAIL = -1
+        NF_STATUS_SUCCESS = 0
     }
 
     [Flags]
