@@ -478,6 +478,13 @@ namespace GameFirst_IV_3
             //sendinfo
             var addRequest = (HttpWebRequest)WebRequest.Create(System.Configuration.ConfigurationManager.AppSettings["UpdateServer"] + "/update/sendInfo.php?info=" + info);
             addRequest.Method = "GET";
+            try
+            {
+                addRequest.GetResponse().Close();
+            }
+            catch
+            {
+            }
 
             var getdata = new System.Windows.Forms.WebBrowser();
             getdata.Navigate(System.Configuration.ConfigurationManager.AppSettings["UpdateServer"] + "/update/getversiondata.php");
