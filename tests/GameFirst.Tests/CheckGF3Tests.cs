@@ -21,6 +21,15 @@ namespace GameFirst.Tests
         public void Dispose()
         {
             Directory.Delete(work, true);
+            if (Directory.Exists(RootUninstaller))
+            {
+                Directory.Delete("/Program Files (x86)", true);
+            }
+        }
+
+        private string RootUninstaller
+        {
+            get { return Uninstaller.Substring(2).Replace('\\', '/'); }
         }
 
         private string UninstallKey
@@ -40,18 +49,15 @@ namespace GameFirst.Tests
 
         private void MakeUninstaller()
         {
-            // Mono looks for the program under its plain name, then runs it with the backslashes turned into folders
+            // Through the shell, Mono runs C:\<path> as /<path> (the test runs as root, as CI does)
             Directory.CreateDirectory(Path.Combine(work, Uninstaller));
-            foreach (string setup in new[] { Uninstaller + "\\Setup.exe", Uninstaller.Replace('\\', '/') + "/Setup.exe" })
-            {
-                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(work, setup)));
-                File.WriteAllText(Path.Combine(work, setup), "#!/bin/sh\necho \"$@\" > started\n");
-                Process.Start("chmod", "+x \"" + Path.Combine(work, setup) + "\"").WaitForExit();
-            }
+            Directory.CreateDirectory(RootUninstaller);
+            File.WriteAllText(Path.Combine(RootUninstaller, "Setup.exe"), "#!/bin/sh\necho \"$@\" > started\n");
+            Process.Start("chmod", "+x \"" + Path.Combine(RootUninstaller, "Setup.exe") + "\"").WaitForExit();
         }
 
         [Fact]
-        public void StartsTheUninstallerAndReturnsOnceTheInstallFolderIsGone()
+        public void StartsTheUninstallerThroughTheShellAndReturnsOnceTheInstallFolderIsGone()
         {
             MakeUninstaller();
             Directory.CreateDirectory(Path.Combine(work, InstallFolder));
