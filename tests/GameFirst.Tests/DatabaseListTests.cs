@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading.Tasks;
 using GameFirst_IV_3;
 using Xunit;
 
@@ -57,6 +58,15 @@ namespace GameFirst.Tests
             File.WriteAllText("database\\white_list.log", "svchost.exe\r\n\r\nsystem\r\n\n");
 
             Assert.Equal(new List<string> { "svchost.exe", "system" }, readdata.getWhitelist());
+        }
+
+        [Fact]
+        public void AMissingWhitelistGivesAnEmptyList()
+        {
+            Task<List<string>> read = Task.Run(() => readdata.getWhitelist());
+
+            Assert.True(read.Wait(5000));
+            Assert.Empty(read.Result);
         }
     }
 }

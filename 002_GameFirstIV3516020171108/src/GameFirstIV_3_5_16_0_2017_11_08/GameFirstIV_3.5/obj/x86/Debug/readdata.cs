@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using System.Text.RegularExpressions;
 
 namespace GameFirst_IV_3
@@ -10,7 +11,7 @@ namespace GameFirst_IV_3
         public static List<String> getWhitelist()
         {
 
-            String[] data = null;
+            String[] data = new String[0];
 
             List<String> reTempList = new List<String>();
 
@@ -24,6 +25,11 @@ namespace GameFirst_IV_3
                 }
                 catch (Exception e)
                 {
+                    if (e is FileNotFoundException || e is DirectoryNotFoundException || e is UnauthorizedAccessException)
+                    {
+                        break; //no whitelist: nothing to read again
+                    }
+                    Thread.Sleep(100); //locked by a writer: read again shortly
                     continue;
                 }
                 break;
