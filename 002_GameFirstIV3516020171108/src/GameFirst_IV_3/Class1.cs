@@ -187,6 +187,9 @@ namespace GameFirst_IV_3
         private readonly Mutex udpidlistFlag = new Mutex();
         private int receiveCount = 0;
         private int sendCount = 0;
+        // one priority queue pair at a time: the packet callbacks put in, the P2..P5 threads take out
+        private readonly object receiveQueueLock = new object();
+        private readonly object sendQueueLock = new object();
 
         public void insert_receive_id(int useBuffer, UInt64 id)
         {
@@ -844,8 +847,13 @@ namespace GameFirst_IV_3
                 if (TCP_send_priotiry2Queue.Count > 0 & TCP_send_priotiry2Queue_id.Count > 0)// QUEUE已經有資料要發送        
                 {
 
-                    byte[] data = get_send_Data(2);
-                    UInt64 id = get_send_id(2);
+                    byte[] data;
+                    UInt64 id;
+                    lock (sendQueueLock) //id and data leave together
+                    {
+                        data = get_send_Data(2);
+                        id = get_send_id(2);
+                    }
 
                     if (data != null)// QUEUE暫存有資料要發送                
                     {
@@ -900,8 +908,13 @@ namespace GameFirst_IV_3
                 if (TCP_receive_priotiry2Queue.Count > 0 & TCP_receive_priotiry2Queue_id.Count > 0)// QUEUE已經有資料要接收        
                 {
 
-                    byte[] data = get_receive_Data(2);
-                    UInt64 id = get_receive_id(2);
+                    byte[] data;
+                    UInt64 id;
+                    lock (receiveQueueLock) //id and data leave together
+                    {
+                        data = get_receive_Data(2);
+                        id = get_receive_id(2);
+                    }
 
                     if (data != null)// QUEUE暫存有資料要接收                
                     {
@@ -964,8 +977,13 @@ namespace GameFirst_IV_3
                 if (TCP_send_priotiry3Queue.Count > 0 & TCP_send_priotiry3Queue_id.Count > 0)// QUEUE已經有資料要發送        
                 {
 
-                    byte[] data = get_send_Data(3);
-                    UInt64 id = get_send_id(3);
+                    byte[] data;
+                    UInt64 id;
+                    lock (sendQueueLock) //id and data leave together
+                    {
+                        data = get_send_Data(3);
+                        id = get_send_id(3);
+                    }
 
                     if (data != null)// QUEUE暫存有資料要發送                
                     {
@@ -1021,8 +1039,13 @@ namespace GameFirst_IV_3
                 if (TCP_receive_priotiry3Queue.Count > 0 & TCP_receive_priotiry3Queue_id.Count > 0)// QUEUE已經有資料要接收        
                 {
 
-                    byte[] data = get_receive_Data(3);
-                    UInt64 id = get_receive_id(3);
+                    byte[] data;
+                    UInt64 id;
+                    lock (receiveQueueLock) //id and data leave together
+                    {
+                        data = get_receive_Data(3);
+                        id = get_receive_id(3);
+                    }
 
                     if (data != null)// QUEUE暫存有資料要接收                
                     {
@@ -1085,8 +1108,13 @@ namespace GameFirst_IV_3
                 if (TCP_send_priotiry4Queue.Count > 0 & TCP_send_priotiry4Queue_id.Count > 0)// QUEUE已經有資料要發送        
                 {
 
-                    byte[] data = get_send_Data(4);
-                    UInt64 id = get_send_id(4);
+                    byte[] data;
+                    UInt64 id;
+                    lock (sendQueueLock) //id and data leave together
+                    {
+                        data = get_send_Data(4);
+                        id = get_send_id(4);
+                    }
 
                     if (data != null)// QUEUE暫存有資料要發送                
                     {
@@ -1142,8 +1170,13 @@ namespace GameFirst_IV_3
                 if (TCP_receive_priotiry4Queue.Count > 0 & TCP_receive_priotiry4Queue_id.Count > 0)// QUEUE已經有資料要接收        
                 {
 
-                    byte[] data = get_receive_Data(4);
-                    UInt64 id = get_receive_id(4);
+                    byte[] data;
+                    UInt64 id;
+                    lock (receiveQueueLock) //id and data leave together
+                    {
+                        data = get_receive_Data(4);
+                        id = get_receive_id(4);
+                    }
 
                     if (data != null)// QUEUE暫存有資料要接收                
                     {
@@ -1205,8 +1238,13 @@ namespace GameFirst_IV_3
                 if (TCP_send_priotiry5Queue.Count > 0 & TCP_send_priotiry5Queue_id.Count > 0)// QUEUE已經有資料要發送        
                 {
 
-                    byte[] data = get_send_Data(5);
-                    UInt64 id = get_send_id(5);
+                    byte[] data;
+                    UInt64 id;
+                    lock (sendQueueLock) //id and data leave together
+                    {
+                        data = get_send_Data(5);
+                        id = get_send_id(5);
+                    }
 
                     if (data != null)// QUEUE暫存有資料要發送                
                     {
@@ -1261,8 +1299,13 @@ namespace GameFirst_IV_3
                 if (TCP_receive_priotiry5Queue.Count > 0 & TCP_receive_priotiry5Queue_id.Count > 0)// QUEUE已經有資料要接收        
                 {
 
-                    byte[] data = get_receive_Data(5);
-                    UInt64 id = get_receive_id(5);
+                    byte[] data;
+                    UInt64 id;
+                    lock (receiveQueueLock) //id and data leave together
+                    {
+                        data = get_receive_Data(5);
+                        id = get_receive_id(5);
+                    }
 
                     if (data != null)// QUEUE暫存有資料要接收                
                     {
@@ -1317,6 +1360,7 @@ namespace GameFirst_IV_3
                 }
                 Thread.Sleep(1000);
                 receiveCount = 0;
+                sendCount = 0;
             }
         }
         private void messageControl()
@@ -1460,9 +1504,9 @@ namespace GameFirst_IV_3
                                 if (tmpspeedcontroldown[i] != "")
                                 {
                                     string[] setd = System.Text.RegularExpressions.Regex.Replace(tmpspeedcontroldown[i], @"\r", String.Empty).Split(new Char[] { ';' });
-                                    if (setd.Length > 1)
+                                    double up;
+                                    if (setd.Length > 1 && double.TryParse(setd[1], out up)) //a line without a number is no cap
                                     {
-                                        double up = Convert.ToDouble(setd[1]);
                                         setd[1] = up.ToString();
                                         speedcontroldown.Add(setd);
                                     }
@@ -1488,9 +1532,9 @@ namespace GameFirst_IV_3
                                 if (tmpspeedcontrolup[i] != "")
                                 {
                                     string[] setu = System.Text.RegularExpressions.Regex.Replace(tmpspeedcontrolup[i], @"\r", String.Empty).Split(new Char[] { ';' });
-                                    if (setu.Length > 1)
+                                    double up;
+                                    if (setu.Length > 1 && double.TryParse(setu[1], out up)) //a line without a number is no cap
                                     {
-                                        double up = Convert.ToDouble(setu[1]);
                                         setu[1] = up.ToString();
                                         speedcontrolup.Add(setu);
                                     }
@@ -2101,7 +2145,7 @@ namespace GameFirst_IV_3
 
                                                 }
                                                 else
-                                                    qos = Convert.ToInt32(tmpqoslist[i][1]);
+                                                    qos = Math.Min(Math.Max(Convert.ToInt32(tmpqoslist[i][1]), 1), 5); //only priorities 1 to 5 are passed on or drained
                                                 break;
                                                 /////BT修正結束/////
                                             }
@@ -2263,8 +2307,11 @@ namespace GameFirst_IV_3
                                     }
                                     if (!isFull)
                                     {
-                                        insert_receive_id(qos, id);
-                                        insert_receive_Data(qos, rcv_buffer);
+                                        lock (receiveQueueLock) //id and data enter together
+                                        {
+                                            insert_receive_id(qos, id);
+                                            insert_receive_Data(qos, rcv_buffer);
+                                        }
                                     }
                                 }
                             }
@@ -2343,7 +2390,13 @@ namespace GameFirst_IV_3
                 }
                 else if (found == true && trbyte > speed)
                 {
-                    return false;
+                    while (trbyte > speed) //over the cap: hold the data until speedcontrol starts the next second
+                    {
+                        Thread.Sleep(10);
+                    }
+                    trbyte += len;
+                    tcpReceiveout(id, mbuf);
+                    return true;
                 }
             }
             return true;
@@ -2470,7 +2523,7 @@ namespace GameFirst_IV_3
 
                                             }
                                             else
-                                                qos = Convert.ToInt32(tmpqoslist[i][1]);
+                                                qos = Math.Min(Math.Max(Convert.ToInt32(tmpqoslist[i][1]), 1), 5); //only priorities 1 to 5 are passed on or drained
                                             break;
                                         }
                                         else
@@ -2558,8 +2611,11 @@ namespace GameFirst_IV_3
                                 }
                                 if (!blockchk)
                                 {
-                                    insert_send_id(qos, id);
-                                    insert_send_Data(qos, rcv_buffer);
+                                    lock (sendQueueLock) //id and data enter together
+                                    {
+                                        insert_send_id(qos, id);
+                                        insert_send_Data(qos, rcv_buffer);
+                                    }
                                 }
                             }
                         }
@@ -2628,7 +2684,13 @@ namespace GameFirst_IV_3
                 }
                 else if (found == true && sendbyte > speed)
                 {
-                    return false;
+                    while (sendbyte > speed) //over the cap: hold the data until speedcontrol starts the next second
+                    {
+                        Thread.Sleep(10);
+                    }
+                    sendbyte += len;
+                    tcpSendout(id, mbuf);
+                    return true;
                 }
             }
             return true;
@@ -3074,7 +3136,7 @@ namespace GameFirst_IV_3
                     if (qoschk && (pname == "uTorrent.exe" || pname == "utorrentie.exe" || pname == "BitTorrent.exe" || pname == "BitComet.exe" || pname == "BitSpirit.exe" || pname == "emule.exe"))
                     {
 
-                            if (sendCount > 1000000)
+                            if (sendCount < 1000000)
                             {
                                 try
                                 {
@@ -3083,14 +3145,6 @@ namespace GameFirst_IV_3
                                 catch { }
 
                                 sendCount += len;
-                            }
-                            else
-                            {
-                                try
-                                {
-                                    NFAPI.nf_udpPostSend(id, remoteAddress, buf, len, options);
-                                }
-                                catch { }
                             }
 
                     }
