@@ -239,7 +239,15 @@ namespace GameFirst_IV_3
         public void startdownload()
         {
             WebClient updateclient = new WebClient();
-            updateclient.DownloadFile(DownLoadPath, "file\\updatefile.exe");
+            try
+            {
+                updateclient.DownloadFile(DownLoadPath, "file\\updatefile.exe");
+            }
+            catch (WebException)
+            {
+                Dispatcher.BeginInvoke(new uicontrol(() => addUpdateGrid("nointernet")));
+                return;
+            }
             Thread t3 = new Thread(program_close_function);
             t3.Start();
         }

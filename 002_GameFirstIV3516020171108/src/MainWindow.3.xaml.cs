@@ -44,7 +44,7 @@ namespace GameFirst_IV_3
                             }
                         }
                     }
-                    downloadList.Sort();
+                    downloadList = downloadList.OrderBy(item => Convert.ToDouble(item.Split(';')[0])).ThenBy(item => item).ToList(); //by value, not as text
                     for (int i = downloadList.Count - 1; i >= 0; i--)
                     {
                         for (int j = 0; j < app_list_panel.Children.Count; j++)
@@ -84,7 +84,7 @@ namespace GameFirst_IV_3
                             }
                         }
                     }
-                    uploadList.Sort();
+                    uploadList = uploadList.OrderBy(item => Convert.ToDouble(item.Split(';')[0])).ThenBy(item => item).ToList(); //by value, not as text
                     for (int i = uploadList.Count - 1; i >= 0; i--)
                     {
                         for (int j = 0; j < app_list_panel.Children.Count; j++)

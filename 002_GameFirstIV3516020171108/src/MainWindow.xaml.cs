@@ -507,7 +507,7 @@ namespace GameFirst_IV_3
                                                                 if (this.totalTranList[k][0] == location2[location2.Length - 1])
                                                                 {
                                                                     int appsenddataLen = Convert.ToInt32(Regex.Replace(location[4], @"LEN=", String.Empty));
-                                                                    int number = Convert.ToInt32(this.totalTranList[k][1]) + appsenddataLen;
+                                                                    long number = Convert.ToInt64(this.totalTranList[k][1]) + appsenddataLen;
                                                                     this.totalTranList[k][1] = number.ToString();
                                                                     break;
                                                                 }
@@ -533,7 +533,7 @@ namespace GameFirst_IV_3
                                                                 if (this.totalTranList[k][0] == location2[location2.Length - 1])
                                                                 {
                                                                     int appsenddataLen = Convert.ToInt32(Regex.Replace(location[4], @"LEN=", String.Empty));
-                                                                    int number = Convert.ToInt32(this.totalTranList[k][1]) + appsenddataLen;
+                                                                    long number = Convert.ToInt64(this.totalTranList[k][1]) + appsenddataLen;
                                                                     this.totalTranList[k][1] = number.ToString();
                                                                     break;
                                                                 }
@@ -752,6 +752,7 @@ namespace GameFirst_IV_3
         {
             while(true)
             {
+                this.rawdataflag.WaitOne();
                 try
                 {
                     this.tmprawdata = MainWindow.NFtmprawdata.ToList<String>();
@@ -759,6 +760,10 @@ namespace GameFirst_IV_3
                     
                 catch
                 {
+                }
+                finally
+                {
+                    this.rawdataflag.ReleaseMutex();
                 }
                 this.cleanTop5++;
                 Debug.Print(this.cleanTop5.ToString());

@@ -49,7 +49,11 @@ namespace GameFirst_IV_3
 
 
 
-                if (speedcontrollist.Count > 0)
+                if (val == null) //slider at its maximum: no cap
+                {
+                    speedcontrollist.RemoveAll(item => item[0] == id);
+                }
+                else if (speedcontrollist.Count > 0)
                 {
                     Boolean isc = false;
                     for (int i = 0; i < speedcontrollist.Count; i++)
@@ -136,7 +140,11 @@ namespace GameFirst_IV_3
 
 
 
-                if (speedcontrollist_down.Count > 0)
+                if (val == null) //slider at its maximum: no cap
+                {
+                    speedcontrollist_down.RemoveAll(item => item[0] == id);
+                }
+                else if (speedcontrollist_down.Count > 0)
                 {
                     Boolean isc = false;
                     for (int i = 0; i < speedcontrollist_down.Count; i++)

@@ -117,11 +117,11 @@ namespace GameFirst_IV_3
                             {
                                 StreamReader sr = new StreamReader("database\\tmp\\" + proc + ".log");
                                 string[] ap_name_data = sr.ReadToEnd().Split('\n');
-                                for (int ii = 0; ii < 60; ii++)
+                                sr.Close();
+                                for (int ii = 0; ii < 60 && ii < ap_name_data.Length - 1; ii++) //a new log has fewer lines
                                 {
                                     networkData[ii] = Regex.Replace(ap_name_data[ap_name_data.Length - (ii + 2)], @"\r", string.Empty);
                                 }
-                                sr.Close();
                             }
                             catch (Exception) { }
                         }
@@ -230,11 +230,11 @@ namespace GameFirst_IV_3
                             {
                                 StreamReader sr = new StreamReader("database\\tmp\\" + proc + "u.log");
                                 string[] ap_name_data = sr.ReadToEnd().Split('\n');
-                                for (int ii = 0; ii < 60; ii++)
+                                sr.Close();
+                                for (int ii = 0; ii < 60 && ii < ap_name_data.Length - 1; ii++) //a new log has fewer lines
                                 {
                                     networkData[ii] = Regex.Replace(ap_name_data[ap_name_data.Length - (ii + 2)], @"\r", string.Empty);
                                 }
-                                sr.Close();
                             }
                             catch (Exception) { }
                         }
@@ -618,21 +618,21 @@ namespace GameFirst_IV_3
                             {
                                 StreamReader sr = new StreamReader("database\\tmp\\" + proc + ".log");
                                 string[] ap_name_data = sr.ReadToEnd().Split('\n');
-                                for (int ii = 0; ii < 60; ii++)
+                                sr.Close();
+                                for (int ii = 0; ii < 60 && ii < ap_name_data.Length - 1; ii++) //a new log has fewer lines
                                 {
                                     networkData[ii] = Regex.Replace(ap_name_data[ap_name_data.Length - (ii + 2)], @"\r", string.Empty);
                                 }
-                                sr.Close();
                             }
                             else
                             {
                                 StreamReader sr = new StreamReader("database\\tmp\\totaldown.log");
                                 string[] ap_name_data = sr.ReadToEnd().Split('\n');
-                                for (int ii = 0; ii < 60; ii++)
+                                sr.Close();
+                                for (int ii = 0; ii < 60 && ii < ap_name_data.Length - 1; ii++) //a new log has fewer lines
                                 {
                                     networkData[ii] = Regex.Replace(ap_name_data[ap_name_data.Length - (ii + 2)], @"\r", string.Empty);
                                 }
-                                sr.Close();
                             }
                         }
                         catch (Exception) { }
@@ -674,21 +674,21 @@ namespace GameFirst_IV_3
                             {
                                 StreamReader sr = new StreamReader("database\\tmp\\up_" + proc + ".log");
                                 string[] ap_name_data = sr.ReadToEnd().Split('\n');
-                                for (int ii = 0; ii < 60; ii++)
+                                sr.Close();
+                                for (int ii = 0; ii < 60 && ii < ap_name_data.Length - 1; ii++) //a new log has fewer lines
                                 {
                                     networkData[ii] = Regex.Replace(ap_name_data[ap_name_data.Length - (ii + 2)], @"\r", string.Empty);
                                 }
-                                sr.Close();
                             }
                             else
                             {
                                 StreamReader sr = new StreamReader("database\\tmp\\totalup.log");
                                 string[] ap_name_data = sr.ReadToEnd().Split('\n');
-                                for (int ii = 0; ii < 60; ii++)
+                                sr.Close();
+                                for (int ii = 0; ii < 60 && ii < ap_name_data.Length - 1; ii++) //a new log has fewer lines
                                 {
                                     networkData[ii] = Regex.Replace(ap_name_data[ap_name_data.Length - (ii + 2)], @"\r", string.Empty);
                                 }
-                                sr.Close();
                             }
                         }
                         catch (Exception) { }

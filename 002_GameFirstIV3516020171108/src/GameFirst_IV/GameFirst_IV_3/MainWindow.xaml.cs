@@ -680,6 +680,16 @@ namespace GameFirst_IV_3
                                             catch { }
 
                                         }
+                                        else if (((Slider)sender).IsMouseCaptureWithin) //moved back to the maximum: no cap
+                                        {
+                                            for (int u = 0; u < processData.Count; u++)
+                                            {
+                                                if (processData[u][1] == ((Slider)sender).Tag.ToString())
+                                                {
+                                                    speedControl(processData[u][0], null, "upload");
+                                                }
+                                            }
+                                        }
                                         ((TextBox)grid.Children[j]).Text = ((Slider)sender).Value.ToString("0");
 
                                     }
@@ -724,6 +734,16 @@ namespace GameFirst_IV_3
                                                 }
                                             }
                                             catch { }
+                                        }
+                                        else if (((Slider)sender).IsMouseCaptureWithin) //moved back to the maximum: no cap
+                                        {
+                                            for (int d = 0; d < processData.Count; d++)
+                                            {
+                                                if (processData[d][1] == ((Slider)sender).Tag.ToString())
+                                                {
+                                                    speedControl(processData[d][0], null, "download");
+                                                }
+                                            }
                                         }
                                         ((TextBox)grid.Children[j]).Text = ((Slider)sender).Value.ToString("0");
                                     }

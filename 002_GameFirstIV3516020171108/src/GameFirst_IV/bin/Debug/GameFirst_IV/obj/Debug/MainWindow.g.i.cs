@@ -39,19 +39,14 @@ namespace GameFirst_IV_3 {
                     else {
                         speed = "Unplugged";
                     }
-                    string addr = null;
-                    if ((properties.UnicastAddresses.Count > 1)) {
-                        addr = properties.UnicastAddresses[1].Address.ToString();
-                    }
-                    else {
-                        addr = properties.UnicastAddresses[0].Address.ToString();
-                    }
-                    string mask = null;
-                    if ((properties.UnicastAddresses.Count > 1)) {
-                        mask = properties.UnicastAddresses[1].IPv4Mask.ToString();
-                    }
-                    else {
-                        mask = properties.UnicastAddresses[0].IPv4Mask.ToString();
+                    string addr = "";
+                    string mask = "";
+                    foreach (System.Net.NetworkInformation.UnicastIPAddressInformation unicast in properties.UnicastAddresses) {
+                        if ((unicast.Address.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork)) {
+                            addr = unicast.Address.ToString();
+                            mask = unicast.IPv4Mask.ToString();
+                            break;
+                        }
                     }
                     string gateway = "";
                     foreach (System.Net.NetworkInformation.GatewayIPAddressInformation gback in gateways) {
