@@ -662,7 +662,7 @@ namespace GameFirst_IV_3
                                 {
                                     if (((Slider)sender).Name == "slider_u")
                                     {
-                                        if (((Slider)sender).Value < ((Slider)sender).Maximum)
+                                        if (((Slider)sender).Value < ((Slider)sender).Maximum || ((Slider)sender).IsMouseCaptureWithin) //at the maximum only when the user moved it there
                                         {
                                             try
                                             {
@@ -672,23 +672,13 @@ namespace GameFirst_IV_3
                                                 {
                                                     if (processData[u][1] == ((Slider)sender).Tag.ToString())
                                                     {
-                                                        speedControl(processData[u][0], ((Slider)sender).Value.ToString(), "upload");
+                                                        speedControl(processData[u][0], ((Slider)sender).Value < ((Slider)sender).Maximum ? ((Slider)sender).Value.ToString() : null, "upload"); //null: no cap
                                                     }
                                                 }
                                             }
 
                                             catch { }
 
-                                        }
-                                        else if (((Slider)sender).IsMouseCaptureWithin) //moved back to the maximum: no cap
-                                        {
-                                            for (int u = 0; u < processData.Count; u++)
-                                            {
-                                                if (processData[u][1] == ((Slider)sender).Tag.ToString())
-                                                {
-                                                    speedControl(processData[u][0], null, "upload");
-                                                }
-                                            }
                                         }
                                         ((TextBox)grid.Children[j]).Text = ((Slider)sender).Value.ToString("0");
 
@@ -719,7 +709,7 @@ namespace GameFirst_IV_3
                                 {
                                     if (((Slider)sender).Name == "slider_d")
                                     {
-                                        if (((Slider)sender).Value < ((Slider)sender).Maximum)
+                                        if (((Slider)sender).Value < ((Slider)sender).Maximum || ((Slider)sender).IsMouseCaptureWithin) //at the maximum only when the user moved it there
                                         {
                                             try
                                             {
@@ -729,21 +719,11 @@ namespace GameFirst_IV_3
                                                 {
                                                     if (processData[d][1] == ((Slider)sender).Tag.ToString())
                                                     {
-                                                        speedControl(processData[d][0], ((Slider)sender).Value.ToString(), "download");
+                                                        speedControl(processData[d][0], ((Slider)sender).Value < ((Slider)sender).Maximum ? ((Slider)sender).Value.ToString() : null, "download"); //null: no cap
                                                     }
                                                 }
                                             }
                                             catch { }
-                                        }
-                                        else if (((Slider)sender).IsMouseCaptureWithin) //moved back to the maximum: no cap
-                                        {
-                                            for (int d = 0; d < processData.Count; d++)
-                                            {
-                                                if (processData[d][1] == ((Slider)sender).Tag.ToString())
-                                                {
-                                                    speedControl(processData[d][0], null, "download");
-                                                }
-                                            }
                                         }
                                         ((TextBox)grid.Children[j]).Text = ((Slider)sender).Value.ToString("0");
                                     }
