@@ -36,15 +36,15 @@ namespace GameFirst_IV_3
 
             public Int32 ComboIndex;
 
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 260)]
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = MAX_ADAPTER_NAME_LENGTH + 4)]
             public string AdapterName;
 
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 132)]
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = MAX_ADAPTER_DESCRIPTION_LENGTH + 4)]
             public string AdapterDescription;
 
             public UInt32 AddressLength;
 
-            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = MAX_ADAPTER_ADDRESS_LENGTH)]
             public byte[] Address;
 
             public Int32 Index;
@@ -92,53 +92,53 @@ namespace GameFirst_IV_3
         private bool TCP_receive_buffer5busy = false;
         private bool TCP_receive_buffer6busy = false;
         // QUEUE用來暫存資料的id
-        private Queue<UInt64> TCP_receive_priotiry1Queue_id = new Queue<UInt64>();
+        private Queue<UInt64> TCP_receive_priority1Queue_id = new Queue<UInt64>();
         // QUEUE用來暫存資料
-        private Queue<byte[]> TCP_receive_priotiry1Queue = new Queue<byte[]>();
+        private Queue<byte[]> TCP_receive_priority1Queue = new Queue<byte[]>();
         // QUEUE用來暫存資料的id
-        private Queue<UInt64> TCP_receive_priotiry2Queue_id = new Queue<UInt64>();
+        private Queue<UInt64> TCP_receive_priority2Queue_id = new Queue<UInt64>();
         // QUEUE用來暫存資料
-        private Queue<byte[]> TCP_receive_priotiry2Queue = new Queue<byte[]>();
+        private Queue<byte[]> TCP_receive_priority2Queue = new Queue<byte[]>();
         // QUEUE用來暫存資料的id
-        private Queue<UInt64> TCP_receive_priotiry3Queue_id = new Queue<UInt64>();
+        private Queue<UInt64> TCP_receive_priority3Queue_id = new Queue<UInt64>();
         // QUEUE用來暫存資料
-        private Queue<byte[]> TCP_receive_priotiry3Queue = new Queue<byte[]>();
+        private Queue<byte[]> TCP_receive_priority3Queue = new Queue<byte[]>();
         // QUEUE用來暫存資料的id
-        private Queue<UInt64> TCP_receive_priotiry4Queue_id = new Queue<UInt64>();
+        private Queue<UInt64> TCP_receive_priority4Queue_id = new Queue<UInt64>();
         // QUEUE用來暫存資料
-        private Queue<byte[]> TCP_receive_priotiry4Queue = new Queue<byte[]>();
+        private Queue<byte[]> TCP_receive_priority4Queue = new Queue<byte[]>();
         // QUEUE用來暫存資料的id
-        private Queue<UInt64> TCP_receive_priotiry5Queue_id = new Queue<UInt64>();
+        private Queue<UInt64> TCP_receive_priority5Queue_id = new Queue<UInt64>();
         // QUEUE用來暫存資料
-        private Queue<byte[]> TCP_receive_priotiry5Queue = new Queue<byte[]>();
+        private Queue<byte[]> TCP_receive_priority5Queue = new Queue<byte[]>();
         // QUEUE用來暫存資料的id
-        private Queue<UInt64> TCP_receive_priotiry6Queue_id = new Queue<UInt64>();
+        private Queue<UInt64> TCP_receive_priority6Queue_id = new Queue<UInt64>();
         // QUEUE用來暫存資料
-        private Queue<byte[]> TCP_receive_priotiry6Queue = new Queue<byte[]>();
+        private Queue<byte[]> TCP_receive_priority6Queue = new Queue<byte[]>();
         // QUEUE用來暫存資料的id
-        private Queue<UInt64> TCP_send_priotiry1Queue_id = new Queue<UInt64>();
+        private Queue<UInt64> TCP_send_priority1Queue_id = new Queue<UInt64>();
         // QUEUE用來暫存資料
-        private Queue<byte[]> TCP_send_priotiry1Queue = new Queue<byte[]>();
+        private Queue<byte[]> TCP_send_priority1Queue = new Queue<byte[]>();
         // QUEUE用來暫存資料的id
-        private Queue<UInt64> TCP_send_priotiry2Queue_id = new Queue<UInt64>();
+        private Queue<UInt64> TCP_send_priority2Queue_id = new Queue<UInt64>();
         // QUEUE用來暫存資料
-        private Queue<byte[]> TCP_send_priotiry2Queue = new Queue<byte[]>();
+        private Queue<byte[]> TCP_send_priority2Queue = new Queue<byte[]>();
         // QUEUE用來暫存資料的id
-        private Queue<UInt64> TCP_send_priotiry3Queue_id = new Queue<UInt64>();
+        private Queue<UInt64> TCP_send_priority3Queue_id = new Queue<UInt64>();
         // QUEUE用來暫存資料
-        private Queue<byte[]> TCP_send_priotiry3Queue = new Queue<byte[]>();
+        private Queue<byte[]> TCP_send_priority3Queue = new Queue<byte[]>();
         // QUEUE用來暫存資料的id
-        private Queue<UInt64> TCP_send_priotiry4Queue_id = new Queue<UInt64>();
+        private Queue<UInt64> TCP_send_priority4Queue_id = new Queue<UInt64>();
         // QUEUE用來暫存資料
-        private Queue<byte[]> TCP_send_priotiry4Queue = new Queue<byte[]>();
+        private Queue<byte[]> TCP_send_priority4Queue = new Queue<byte[]>();
         // QUEUE用來暫存資料的id
-        private Queue<UInt64> TCP_send_priotiry5Queue_id = new Queue<UInt64>();
+        private Queue<UInt64> TCP_send_priority5Queue_id = new Queue<UInt64>();
         // QUEUE用來暫存資料
-        private Queue<byte[]> TCP_send_priotiry5Queue = new Queue<byte[]>();
+        private Queue<byte[]> TCP_send_priority5Queue = new Queue<byte[]>();
         // QUEUE用來暫存資料的id
-        private Queue<UInt64> TCP_send_priotiry6Queue_id = new Queue<UInt64>();
+        private Queue<UInt64> TCP_send_priority6Queue_id = new Queue<UInt64>();
         // QUEUE用來暫存資料
-        private Queue<byte[]> TCP_send_priotiry6Queue = new Queue<byte[]>();
+        private Queue<byte[]> TCP_send_priority6Queue = new Queue<byte[]>();
         private bool TCP_send_buffer1busy = false;
         private bool TCP_send_buffer2busy = false;
         private bool TCP_send_buffer3busy = false;
@@ -203,7 +203,7 @@ namespace GameFirst_IV_3
                             if (TCP_receive_buffer1busy == false)
                             {
                                 TCP_receive_buffer1busy = true;
-                                TCP_receive_priotiry1Queue_id.Enqueue(id);
+                                TCP_receive_priority1Queue_id.Enqueue(id);
                                 TCP_receive_buffer1busy = false;
                                 flag = true;
                             }
@@ -214,7 +214,7 @@ namespace GameFirst_IV_3
                             if (TCP_receive_buffer2busy == false)
                             {
                                 TCP_receive_buffer2busy = true;                                
-                                TCP_receive_priotiry2Queue_id.Enqueue(id);
+                                TCP_receive_priority2Queue_id.Enqueue(id);
                                 TCP_receive_buffer2busy = false;
                                 flag = true;
                             }
@@ -225,7 +225,7 @@ namespace GameFirst_IV_3
                             if (TCP_receive_buffer3busy == false)
                             {
                                 TCP_receive_buffer3busy = true;
-                                TCP_receive_priotiry3Queue_id.Enqueue(id);
+                                TCP_receive_priority3Queue_id.Enqueue(id);
                                 TCP_receive_buffer3busy = false;
                                 flag = true;
                             }
@@ -236,7 +236,7 @@ namespace GameFirst_IV_3
                             if (TCP_receive_buffer4busy == false)
                             {
                                 TCP_receive_buffer4busy = true;
-                                TCP_receive_priotiry4Queue_id.Enqueue(id);
+                                TCP_receive_priority4Queue_id.Enqueue(id);
                                 TCP_receive_buffer4busy = false;
                                 flag = true;
                             }
@@ -247,7 +247,7 @@ namespace GameFirst_IV_3
                             if (TCP_receive_buffer5busy == false)
                             {
                                 TCP_receive_buffer5busy = true;
-                                TCP_receive_priotiry5Queue_id.Enqueue(id);
+                                TCP_receive_priority5Queue_id.Enqueue(id);
                                 TCP_receive_buffer5busy = false;
                                 flag = true;
                             }
@@ -258,7 +258,7 @@ namespace GameFirst_IV_3
                             if (TCP_receive_buffer6busy == false)
                             {
                                 TCP_receive_buffer6busy = true;
-                                TCP_receive_priotiry6Queue_id.Enqueue(id);
+                                TCP_receive_priority6Queue_id.Enqueue(id);
                                 TCP_receive_buffer6busy = false;
                                 flag = true;
                             }
@@ -283,7 +283,7 @@ namespace GameFirst_IV_3
                             {
                                 TCP_receive_buffer1busy = true;
                                 
-                                data = TCP_receive_priotiry1Queue_id.Dequeue();
+                                data = TCP_receive_priority1Queue_id.Dequeue();
                                 TCP_receive_buffer1busy = false;
                                 flag = true;
                             }
@@ -294,7 +294,7 @@ namespace GameFirst_IV_3
                             if (TCP_receive_buffer2busy == false)
                             {
                                 TCP_receive_buffer2busy = true;
-                                data = TCP_receive_priotiry2Queue_id.Dequeue();
+                                data = TCP_receive_priority2Queue_id.Dequeue();
                                 TCP_receive_buffer2busy = false;
                                 flag = true;
                             }
@@ -305,7 +305,7 @@ namespace GameFirst_IV_3
                             if (TCP_receive_buffer3busy == false)
                             {
                                 TCP_receive_buffer3busy = true;
-                                data = TCP_receive_priotiry3Queue_id.Dequeue();
+                                data = TCP_receive_priority3Queue_id.Dequeue();
                                 TCP_receive_buffer3busy = false;
                                 flag = true;
                             }
@@ -316,7 +316,7 @@ namespace GameFirst_IV_3
                             if (TCP_receive_buffer4busy == false)
                             {
                                 TCP_receive_buffer4busy = true;
-                                data = TCP_receive_priotiry4Queue_id.Dequeue();
+                                data = TCP_receive_priority4Queue_id.Dequeue();
                                 TCP_receive_buffer4busy = false;
                                 flag = true;
                             }
@@ -327,7 +327,7 @@ namespace GameFirst_IV_3
                             if (TCP_receive_buffer5busy == false)
                             {
                                 TCP_receive_buffer5busy = true;
-                                data = TCP_receive_priotiry5Queue_id.Dequeue();
+                                data = TCP_receive_priority5Queue_id.Dequeue();
                                 TCP_receive_buffer5busy = false;
                                 flag = true;
                             }
@@ -338,7 +338,7 @@ namespace GameFirst_IV_3
                             if (TCP_receive_buffer6busy == false)
                             {
                                 TCP_receive_buffer6busy = true;
-                                data = TCP_receive_priotiry6Queue_id.Dequeue();
+                                data = TCP_receive_priority6Queue_id.Dequeue();
                                 TCP_receive_buffer6busy = false;
                                 flag = true;
                             }
@@ -365,7 +365,7 @@ namespace GameFirst_IV_3
                             if (TCP_receive_buffer1busy == false)
                             {
                                 TCP_receive_buffer1busy = true;
-                                TCP_receive_priotiry1Queue.Enqueue(packet);
+                                TCP_receive_priority1Queue.Enqueue(packet);
                                 TCP_receive_buffer1busy = false;
                                 flag = true;
                             }
@@ -376,7 +376,7 @@ namespace GameFirst_IV_3
                             if (TCP_receive_buffer2busy == false)
                             {
                                 TCP_receive_buffer2busy = true;                                
-                                TCP_receive_priotiry2Queue.Enqueue(packet);
+                                TCP_receive_priority2Queue.Enqueue(packet);
                                 TCP_receive_buffer2busy = false;
                                 flag = true;
                             }
@@ -387,7 +387,7 @@ namespace GameFirst_IV_3
                             if (TCP_receive_buffer3busy == false)
                             {
                                 TCP_receive_buffer3busy = true;
-                                TCP_receive_priotiry3Queue.Enqueue(packet);
+                                TCP_receive_priority3Queue.Enqueue(packet);
                                 TCP_receive_buffer3busy = false;
                                 flag = true;
                             }
@@ -398,7 +398,7 @@ namespace GameFirst_IV_3
                             if (TCP_receive_buffer4busy == false)
                             {
                                 TCP_receive_buffer4busy = true;
-                                TCP_receive_priotiry4Queue.Enqueue(packet);
+                                TCP_receive_priority4Queue.Enqueue(packet);
                                 TCP_receive_buffer4busy = false;
                                 flag = true;
                             }
@@ -409,7 +409,7 @@ namespace GameFirst_IV_3
                             if (TCP_receive_buffer5busy == false)
                             {
                                 TCP_receive_buffer5busy = true;
-                                TCP_receive_priotiry5Queue.Enqueue(packet);
+                                TCP_receive_priority5Queue.Enqueue(packet);
                                 TCP_receive_buffer5busy = false;
                                 flag = true;
                             }
@@ -420,7 +420,7 @@ namespace GameFirst_IV_3
                             if (TCP_receive_buffer6busy == false)
                             {
                                 TCP_receive_buffer6busy = true;
-                                TCP_receive_priotiry6Queue.Enqueue(packet);
+                                TCP_receive_priority6Queue.Enqueue(packet);
                                 TCP_receive_buffer6busy = false;
                                 flag = true;
                             }
@@ -445,7 +445,7 @@ namespace GameFirst_IV_3
                             {
                                 TCP_receive_buffer1busy = true;
                                 
-                                data = TCP_receive_priotiry1Queue.Dequeue();
+                                data = TCP_receive_priority1Queue.Dequeue();
                                 TCP_receive_buffer1busy = false;
                                 flag = true;
                             }
@@ -456,7 +456,7 @@ namespace GameFirst_IV_3
                             if (TCP_receive_buffer2busy == false)
                             {
                                 TCP_receive_buffer2busy = true;                                
-                                data = TCP_receive_priotiry2Queue.Dequeue();
+                                data = TCP_receive_priority2Queue.Dequeue();
                                 TCP_receive_buffer2busy = false;
                                 flag = true;
                             }
@@ -467,7 +467,7 @@ namespace GameFirst_IV_3
                             if (TCP_receive_buffer3busy == false)
                             {
                                 TCP_receive_buffer3busy = true;                                
-                                data = TCP_receive_priotiry3Queue.Dequeue();
+                                data = TCP_receive_priority3Queue.Dequeue();
                                 TCP_receive_buffer3busy = false;
                                 flag = true;
                             }
@@ -478,7 +478,7 @@ namespace GameFirst_IV_3
                             if (TCP_receive_buffer4busy == false)
                             {
                                 TCP_receive_buffer4busy = true;                                
-                                data = TCP_receive_priotiry4Queue.Dequeue();
+                                data = TCP_receive_priority4Queue.Dequeue();
                                 TCP_receive_buffer4busy = false;
                                 flag = true;
                             }
@@ -489,7 +489,7 @@ namespace GameFirst_IV_3
                             if (TCP_receive_buffer5busy == false)
                             {
                                 TCP_receive_buffer5busy = true;                                
-                                data = TCP_receive_priotiry5Queue.Dequeue();
+                                data = TCP_receive_priority5Queue.Dequeue();
                                 TCP_receive_buffer5busy = false;
                                 flag = true;
                             }
@@ -500,7 +500,7 @@ namespace GameFirst_IV_3
                             if (TCP_receive_buffer6busy == false)
                             {
                                 TCP_receive_buffer6busy = true;                                
-                                data = TCP_receive_priotiry6Queue.Dequeue();
+                                data = TCP_receive_priority6Queue.Dequeue();
                                 TCP_receive_buffer6busy = false;
                                 flag = true;
                             }
@@ -527,7 +527,7 @@ namespace GameFirst_IV_3
                             if (TCP_send_buffer1busy == false)
                             {
                                 TCP_send_buffer1busy = true;
-                                TCP_send_priotiry1Queue_id.Enqueue(id);
+                                TCP_send_priority1Queue_id.Enqueue(id);
                                 TCP_send_buffer1busy = false;
                                 flag = true;
                             }
@@ -538,7 +538,7 @@ namespace GameFirst_IV_3
                             if (TCP_send_buffer2busy == false)
                             {
                                 TCP_send_buffer2busy = true;                                
-                                TCP_send_priotiry2Queue_id.Enqueue(id);
+                                TCP_send_priority2Queue_id.Enqueue(id);
                                 TCP_send_buffer2busy = false;
                                 flag = true;
                             }
@@ -549,7 +549,7 @@ namespace GameFirst_IV_3
                             if (TCP_send_buffer3busy == false)
                             {
                                 TCP_send_buffer3busy = true;
-                                TCP_send_priotiry3Queue_id.Enqueue(id);
+                                TCP_send_priority3Queue_id.Enqueue(id);
                                 TCP_send_buffer3busy = false;
                                 flag = true;
                             }
@@ -560,7 +560,7 @@ namespace GameFirst_IV_3
                             if (TCP_send_buffer4busy == false)
                             {
                                 TCP_send_buffer4busy = true;
-                                TCP_send_priotiry4Queue_id.Enqueue(id);
+                                TCP_send_priority4Queue_id.Enqueue(id);
                                 TCP_send_buffer4busy = false;
                                 flag = true;
                             }
@@ -571,7 +571,7 @@ namespace GameFirst_IV_3
                             if (TCP_send_buffer5busy == false)
                             {
                                 TCP_send_buffer5busy = true;
-                                TCP_send_priotiry5Queue_id.Enqueue(id);
+                                TCP_send_priority5Queue_id.Enqueue(id);
                                 TCP_send_buffer5busy = false;
                                 flag = true;
                             }
@@ -582,7 +582,7 @@ namespace GameFirst_IV_3
                             if (TCP_send_buffer6busy == false)
                             {
                                 TCP_send_buffer6busy = true;
-                                TCP_send_priotiry6Queue_id.Enqueue(id);
+                                TCP_send_priority6Queue_id.Enqueue(id);
                                 TCP_send_buffer6busy = false;
                                 flag = true;
                             }
@@ -607,7 +607,7 @@ namespace GameFirst_IV_3
                             {
                                 TCP_send_buffer1busy = true;
                                 
-                                data = TCP_send_priotiry1Queue_id.Dequeue();
+                                data = TCP_send_priority1Queue_id.Dequeue();
                                 TCP_send_buffer1busy = false;
                                 flag = true;
                             }
@@ -618,7 +618,7 @@ namespace GameFirst_IV_3
                             if (TCP_send_buffer2busy == false)
                             {
                                 TCP_send_buffer2busy = true;
-                                data = TCP_send_priotiry2Queue_id.Dequeue();
+                                data = TCP_send_priority2Queue_id.Dequeue();
                                 TCP_send_buffer2busy = false;
                                 flag = true;
                             }
@@ -629,7 +629,7 @@ namespace GameFirst_IV_3
                             if (TCP_send_buffer3busy == false)
                             {
                                 TCP_send_buffer3busy = true;
-                                data = TCP_send_priotiry3Queue_id.Dequeue();
+                                data = TCP_send_priority3Queue_id.Dequeue();
                                 TCP_send_buffer3busy = false;
                                 flag = true;
                             }
@@ -640,7 +640,7 @@ namespace GameFirst_IV_3
                             if (TCP_send_buffer4busy == false)
                             {
                                 TCP_send_buffer4busy = true;
-                                data = TCP_send_priotiry4Queue_id.Dequeue();
+                                data = TCP_send_priority4Queue_id.Dequeue();
                                 TCP_send_buffer4busy = false;
                                 flag = true;
                             }
@@ -651,7 +651,7 @@ namespace GameFirst_IV_3
                             if (TCP_send_buffer5busy == false)
                             {
                                 TCP_send_buffer5busy = true;
-                                data = TCP_send_priotiry5Queue_id.Dequeue();
+                                data = TCP_send_priority5Queue_id.Dequeue();
                                 TCP_send_buffer5busy = false;
                                 flag = true;
                             }
@@ -662,7 +662,7 @@ namespace GameFirst_IV_3
                             if (TCP_send_buffer6busy == false)
                             {
                                 TCP_send_buffer6busy = true;
-                                data = TCP_send_priotiry6Queue_id.Dequeue();
+                                data = TCP_send_priority6Queue_id.Dequeue();
                                 TCP_send_buffer6busy = false;
                                 flag = true;
                             }
@@ -689,7 +689,7 @@ namespace GameFirst_IV_3
                             if (TCP_send_buffer1busy == false)
                             {
                                 TCP_send_buffer1busy = true;
-                                TCP_send_priotiry1Queue.Enqueue(packet);
+                                TCP_send_priority1Queue.Enqueue(packet);
                                 TCP_send_buffer1busy = false;
                                 flag = true;
                             }
@@ -700,7 +700,7 @@ namespace GameFirst_IV_3
                             if (TCP_send_buffer2busy == false)
                             {
                                 TCP_send_buffer2busy = true;                                
-                                TCP_send_priotiry2Queue.Enqueue(packet);
+                                TCP_send_priority2Queue.Enqueue(packet);
                                 TCP_send_buffer2busy = false;
                                 flag = true;
                             }
@@ -711,7 +711,7 @@ namespace GameFirst_IV_3
                             if (TCP_send_buffer3busy == false)
                             {
                                 TCP_send_buffer3busy = true;
-                                TCP_send_priotiry3Queue.Enqueue(packet);
+                                TCP_send_priority3Queue.Enqueue(packet);
                                 TCP_send_buffer3busy = false;
                                 flag = true;
                             }
@@ -722,7 +722,7 @@ namespace GameFirst_IV_3
                             if (TCP_send_buffer4busy == false)
                             {
                                 TCP_send_buffer4busy = true;
-                                TCP_send_priotiry4Queue.Enqueue(packet);
+                                TCP_send_priority4Queue.Enqueue(packet);
                                 TCP_send_buffer4busy = false;
                                 flag = true;
                             }
@@ -733,7 +733,7 @@ namespace GameFirst_IV_3
                             if (TCP_send_buffer5busy == false)
                             {
                                 TCP_send_buffer5busy = true;
-                                TCP_send_priotiry5Queue.Enqueue(packet);
+                                TCP_send_priority5Queue.Enqueue(packet);
                                 TCP_send_buffer5busy = false;
                                 flag = true;
                             }
@@ -744,7 +744,7 @@ namespace GameFirst_IV_3
                             if (TCP_send_buffer6busy == false)
                             {
                                 TCP_send_buffer6busy = true;
-                                TCP_send_priotiry6Queue.Enqueue(packet);
+                                TCP_send_priority6Queue.Enqueue(packet);
                                 TCP_send_buffer6busy = false;
                                 flag = true;
                             }
@@ -769,7 +769,7 @@ namespace GameFirst_IV_3
                             {
                                 TCP_send_buffer1busy = true;
                                 
-                                data = TCP_send_priotiry1Queue.Dequeue();
+                                data = TCP_send_priority1Queue.Dequeue();
                                 TCP_send_buffer1busy = false;
                                 flag = true;
                             }
@@ -780,7 +780,7 @@ namespace GameFirst_IV_3
                             if (TCP_send_buffer2busy == false)
                             {
                                 TCP_send_buffer2busy = true;                                
-                                data = TCP_send_priotiry2Queue.Dequeue();
+                                data = TCP_send_priority2Queue.Dequeue();
                                 TCP_send_buffer2busy = false;
                                 flag = true;
                             }
@@ -791,7 +791,7 @@ namespace GameFirst_IV_3
                             if (TCP_send_buffer3busy == false)
                             {
                                 TCP_send_buffer3busy = true;                                
-                                data = TCP_send_priotiry3Queue.Dequeue();
+                                data = TCP_send_priority3Queue.Dequeue();
                                 TCP_send_buffer3busy = false;
                                 flag = true;
                             }
@@ -803,7 +803,7 @@ namespace GameFirst_IV_3
                             {
                                 TCP_send_buffer4busy = true;
                                 
-                                data = TCP_send_priotiry4Queue.Dequeue();
+                                data = TCP_send_priority4Queue.Dequeue();
                                 TCP_send_buffer4busy = false;
                                 flag = true;
                             }
@@ -814,7 +814,7 @@ namespace GameFirst_IV_3
                             if (TCP_send_buffer5busy == false)
                             {
                                 TCP_send_buffer5busy = true;
-                                data = TCP_send_priotiry5Queue.Dequeue();
+                                data = TCP_send_priority5Queue.Dequeue();
                                 TCP_send_buffer5busy = false;
                                 flag = true;
                             }
@@ -825,7 +825,7 @@ namespace GameFirst_IV_3
                             if (TCP_send_buffer6busy == false)
                             {
                                 TCP_send_buffer6busy = true;
-                                data = TCP_send_priotiry6Queue.Dequeue();
+                                data = TCP_send_priority6Queue.Dequeue();
                                 TCP_send_buffer6busy = false;
                                 flag = true;
                             }
@@ -844,7 +844,7 @@ namespace GameFirst_IV_3
         {
             while (true) 
             {
-                if (TCP_send_priotiry2Queue.Count > 0 & TCP_send_priotiry2Queue_id.Count > 0)// QUEUE已經有資料要發送        
+                if (TCP_send_priority2Queue.Count > 0 & TCP_send_priority2Queue_id.Count > 0)// QUEUE已經有資料要發送        
                 {
 
                     byte[] data;
@@ -905,7 +905,7 @@ namespace GameFirst_IV_3
 
                     }
                 }
-                if (TCP_receive_priotiry2Queue.Count > 0 & TCP_receive_priotiry2Queue_id.Count > 0)// QUEUE已經有資料要接收        
+                if (TCP_receive_priority2Queue.Count > 0 & TCP_receive_priority2Queue_id.Count > 0)// QUEUE已經有資料要接收        
                 {
 
                     byte[] data;
@@ -974,7 +974,7 @@ namespace GameFirst_IV_3
         {
             while (true) 
             {
-                if (TCP_send_priotiry3Queue.Count > 0 & TCP_send_priotiry3Queue_id.Count > 0)// QUEUE已經有資料要發送        
+                if (TCP_send_priority3Queue.Count > 0 & TCP_send_priority3Queue_id.Count > 0)// QUEUE已經有資料要發送        
                 {
 
                     byte[] data;
@@ -1036,7 +1036,7 @@ namespace GameFirst_IV_3
 
                     }
                 }
-                if (TCP_receive_priotiry3Queue.Count > 0 & TCP_receive_priotiry3Queue_id.Count > 0)// QUEUE已經有資料要接收        
+                if (TCP_receive_priority3Queue.Count > 0 & TCP_receive_priority3Queue_id.Count > 0)// QUEUE已經有資料要接收        
                 {
 
                     byte[] data;
@@ -1105,7 +1105,7 @@ namespace GameFirst_IV_3
         {
             while (true)
             {
-                if (TCP_send_priotiry4Queue.Count > 0 & TCP_send_priotiry4Queue_id.Count > 0)// QUEUE已經有資料要發送        
+                if (TCP_send_priority4Queue.Count > 0 & TCP_send_priority4Queue_id.Count > 0)// QUEUE已經有資料要發送        
                 {
 
                     byte[] data;
@@ -1167,7 +1167,7 @@ namespace GameFirst_IV_3
 
                     }
                 }
-                if (TCP_receive_priotiry4Queue.Count > 0 & TCP_receive_priotiry4Queue_id.Count > 0)// QUEUE已經有資料要接收        
+                if (TCP_receive_priority4Queue.Count > 0 & TCP_receive_priority4Queue_id.Count > 0)// QUEUE已經有資料要接收        
                 {
 
                     byte[] data;
@@ -1235,7 +1235,7 @@ namespace GameFirst_IV_3
         {
             while (true)
             {
-                if (TCP_send_priotiry5Queue.Count > 0 & TCP_send_priotiry5Queue_id.Count > 0)// QUEUE已經有資料要發送        
+                if (TCP_send_priority5Queue.Count > 0 & TCP_send_priority5Queue_id.Count > 0)// QUEUE已經有資料要發送        
                 {
 
                     byte[] data;
@@ -1296,7 +1296,7 @@ namespace GameFirst_IV_3
 
                     }
                 }
-                if (TCP_receive_priotiry5Queue.Count > 0 & TCP_receive_priotiry5Queue_id.Count > 0)// QUEUE已經有資料要接收        
+                if (TCP_receive_priority5Queue.Count > 0 & TCP_receive_priority5Queue_id.Count > 0)// QUEUE已經有資料要接收        
                 {
 
                     byte[] data;
@@ -2253,7 +2253,7 @@ namespace GameFirst_IV_3
                                     {
                                         case 1:
                                             {
-                                                if (TCP_receive_priotiry1Queue_id.Count > max || TCP_receive_priotiry1Queue.Count > max)
+                                                if (TCP_receive_priority1Queue_id.Count > max || TCP_receive_priority1Queue.Count > max)
                                                 {
                                                     isFull = true;
                                                     break;
@@ -2263,7 +2263,7 @@ namespace GameFirst_IV_3
                                             }
                                         case 2:
                                             {
-                                                if (TCP_receive_priotiry2Queue_id.Count > max || TCP_receive_priotiry2Queue.Count > max)
+                                                if (TCP_receive_priority2Queue_id.Count > max || TCP_receive_priority2Queue.Count > max)
                                                 {
                                                     isFull = true;
                                                     break;
@@ -2273,7 +2273,7 @@ namespace GameFirst_IV_3
                                             }
                                         case 3:
                                             {
-                                                if (TCP_receive_priotiry3Queue_id.Count > max || TCP_receive_priotiry3Queue.Count > max)
+                                                if (TCP_receive_priority3Queue_id.Count > max || TCP_receive_priority3Queue.Count > max)
                                                 {
                                                     isFull = true;
                                                     break;
@@ -2283,7 +2283,7 @@ namespace GameFirst_IV_3
                                             }
                                         case 4:
                                             {
-                                                if (TCP_receive_priotiry4Queue_id.Count > max || TCP_receive_priotiry4Queue.Count > max)
+                                                if (TCP_receive_priority4Queue_id.Count > max || TCP_receive_priority4Queue.Count > max)
                                                 {
                                                     isFull = true;
                                                     break;
@@ -2293,7 +2293,7 @@ namespace GameFirst_IV_3
                                             }
                                         case 5:
                                             {
-                                                if (TCP_receive_priotiry5Queue_id.Count > max || TCP_receive_priotiry5Queue.Count > max)
+                                                if (TCP_receive_priority5Queue_id.Count > max || TCP_receive_priority5Queue.Count > max)
                                                 {
                                                     isFull = true;
                                                     break;
@@ -2840,8 +2840,8 @@ namespace GameFirst_IV_3
                 {
                     blockFlag.ReleaseMutex();
                 }
-                byte[] ipaddr = new byte[MIB_IF_TYPE_SLIP];
-                Marshal.Copy(remoteAddress, ipaddr, 0, MIB_IF_TYPE_SLIP);
+                byte[] ipaddr = new byte[28];
+                Marshal.Copy(remoteAddress, ipaddr, 0, 28);
                 string remoteipnport = NFUtil.addressToString(NFUtil.convertAddress(ipaddr));
                 string dstip = remoteipnport.Split(new Char[] { ':' })[0];
                 try
@@ -3083,8 +3083,8 @@ namespace GameFirst_IV_3
                 {
                     blockFlag.ReleaseMutex();
                 }
-                byte[] ipaddr = new byte[MIB_IF_TYPE_SLIP];
-                Marshal.Copy(remoteAddress, ipaddr, 0, MIB_IF_TYPE_SLIP);
+                byte[] ipaddr = new byte[28];
+                Marshal.Copy(remoteAddress, ipaddr, 0, 28);
                 string remoteipnport = NFUtil.addressToString(NFUtil.convertAddress(ipaddr));
                 string dstip = remoteipnport.Split(new Char[] { ':' })[0];
                 try
