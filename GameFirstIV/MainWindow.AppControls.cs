@@ -464,16 +464,16 @@ namespace GameFirst_IV_3
             String tag = ((Image)sender).Name.Split('_')[1];
 
 
-            for (int i = 0; i < applicatinListData.Count; i++)
+            for (int i = 0; i < applicationListData.Count; i++)
             {
-                if (applicatinListData[i][0].ToString() == tag)
+                if (applicationListData[i][0].ToString() == tag)
                 {
-                    if (applicatinListData[i][1].ToString() == "Thunder.exe" ||  applicatinListData[i][1].ToString() == "ThunderPlatform.exe")
+                    if (applicationListData[i][1].ToString() == "Thunder.exe" ||  applicationListData[i][1].ToString() == "ThunderPlatform.exe")
                     {
-                        if (!Convert.ToBoolean(applicatinListData[i][3]))
+                        if (!Convert.ToBoolean(applicationListData[i][3]))
                         {
                             //차단
-                            applicatinListData[i][3] = true;
+                            applicationListData[i][3] = true;
                             ((Image)sender).Source = new BitmapImage(new Uri("images/application/block/block_d.png", UriKind.RelativeOrAbsolute));
                             blockAppFunction(true, "Thunder.exe");
                             blockAppFunction(true, "ThunderPlatform.exe");
@@ -481,7 +481,7 @@ namespace GameFirst_IV_3
                         else
                         {
                             //차단해제
-                            applicatinListData[i][3] = false;
+                            applicationListData[i][3] = false;
                             ((Image)sender).Source = new BitmapImage(new Uri("images/application/block/block_n.png", UriKind.RelativeOrAbsolute));
                             blockAppFunction(false, "Thunder.exe");
                             blockAppFunction(false, "ThunderPlatform.exe");
@@ -490,19 +490,19 @@ namespace GameFirst_IV_3
                     }
                     else
                     {
-                        if (!Convert.ToBoolean(applicatinListData[i][3]))
+                        if (!Convert.ToBoolean(applicationListData[i][3]))
                         {
                             //차단
-                            applicatinListData[i][3] = true;
+                            applicationListData[i][3] = true;
                             ((Image)sender).Source = new BitmapImage(new Uri("images/application/block/block_d.png", UriKind.RelativeOrAbsolute));
-                            blockAppFunction(Convert.ToBoolean(applicatinListData[i][3]), applicatinListData[i][1].ToString());
+                            blockAppFunction(Convert.ToBoolean(applicationListData[i][3]), applicationListData[i][1].ToString());
                         }
                         else
                         {
                             //차단해제
-                            applicatinListData[i][3] = false;
+                            applicationListData[i][3] = false;
                             ((Image)sender).Source = new BitmapImage(new Uri("images/application/block/block_n.png", UriKind.RelativeOrAbsolute));
-                            blockAppFunction(Convert.ToBoolean(applicatinListData[i][3]), applicatinListData[i][1].ToString());
+                            blockAppFunction(Convert.ToBoolean(applicationListData[i][3]), applicationListData[i][1].ToString());
                         }
                     }
                     break;
@@ -514,11 +514,11 @@ namespace GameFirst_IV_3
         private void blockbtn_MouseLeave(object sender, MouseEventArgs e)
         {
             String tag = ((Image)sender).Name.Split('_')[1];
-            for (int i = 0; i < applicatinListData.Count; i++)
+            for (int i = 0; i < applicationListData.Count; i++)
             {
-                if (applicatinListData[i][0].ToString() == tag)
+                if (applicationListData[i][0].ToString() == tag)
                 {
-                    if (!Convert.ToBoolean(applicatinListData[i][3]))
+                    if (!Convert.ToBoolean(applicationListData[i][3]))
                     {
                         ((Image)sender).Source = new BitmapImage(new Uri("images/application/block/block_n.png", UriKind.RelativeOrAbsolute));
                     }
@@ -531,11 +531,11 @@ namespace GameFirst_IV_3
         private void blockbtn_MouseEnter(object sender, MouseEventArgs e)
         {
             String tag = ((Image)sender).Name.Split('_')[1];
-            for (int i = 0; i < applicatinListData.Count; i++)
+            for (int i = 0; i < applicationListData.Count; i++)
             {
-                if (applicatinListData[i][0].ToString() == tag)
+                if (applicationListData[i][0].ToString() == tag)
                 {
-                    if (!Convert.ToBoolean(applicatinListData[i][3]))
+                    if (!Convert.ToBoolean(applicationListData[i][3]))
                     {
                         ((Image)sender).Source = new BitmapImage(new Uri("images/application/block/block_o.png", UriKind.RelativeOrAbsolute));
                     }
@@ -548,11 +548,11 @@ namespace GameFirst_IV_3
         private void blockbtn_MouseDown(object sender, MouseButtonEventArgs e)
         {
             String tag = ((Image)sender).Name.Split('_')[1];
-            for (int i = 0; i < applicatinListData.Count; i++)
+            for (int i = 0; i < applicationListData.Count; i++)
             {
-                if (applicatinListData[i][0].ToString() == tag)
+                if (applicationListData[i][0].ToString() == tag)
                 {
-                    if (!Convert.ToBoolean(applicatinListData[i][3]))
+                    if (!Convert.ToBoolean(applicationListData[i][3]))
                     {
                         ((Image)sender).Source = new BitmapImage(new Uri("images/application/block/block_d.png", UriKind.RelativeOrAbsolute));
                     }

@@ -54,7 +54,7 @@ namespace GameFirst_IV_3
             }
 
             object[] appData = { processID, appname, path, setBlock };
-            applicatinListData.Add(appData);
+            applicationListData.Add(appData);
 
             Grid panelSet = new Grid();
             panelSet.Tag = appname;
@@ -562,12 +562,12 @@ namespace GameFirst_IV_3
 
         private void setMaxUSpeed_TextChanged(object sender, TextChangedEventArgs e)
         {
-            checkValuelist((object)sender, true);
+            checkValuelist(sender, true);
         }
 
         private void setMaxDSpeed_TextChanged(object sender, TextChangedEventArgs e)
         {
-            checkValuelist((object)sender, false);
+            checkValuelist(sender, false);
         }
 
         private void checkValuelist(Object obj, bool up)

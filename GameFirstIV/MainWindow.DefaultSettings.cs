@@ -18,7 +18,6 @@ using ColorConverter = System.Windows.Media.ColorConverter;
 
 using System.Timers;
 
-using netFx = nfapinet;
 using Process = System.Diagnostics.Process;
 using Timer = System.Timers.Timer;
 using System.Management;
@@ -389,9 +388,9 @@ namespace GameFirst_IV_3
                     }
                 }
             }
-            for (int i = 0; i < applicatinListData.Count; i++)
+            for (int i = 0; i < applicationListData.Count; i++)
             {
-                applicatinListData[i][3] = false;
+                applicationListData[i][3] = false;
             }
         }
 

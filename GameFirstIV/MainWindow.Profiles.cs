@@ -587,13 +587,6 @@ namespace GameFirst_IV_3
             }
 
 
-            ManagementClass mc;
-            mc = new ManagementClass("Win32_Processor");
-            ManagementClass mc2;
-            mc2 = new ManagementClass("Win32_DiskDrive");
-            ManagementClass mc3;
-            mc3 = new ManagementClass("Win32_NetworkAdapterConfiguration");
-
             ManagementObjectSearcher searcher2 =
                 new ManagementObjectSearcher("select * from Win32_BaseBoard");
             foreach (ManagementObject item in searcher2.Get())

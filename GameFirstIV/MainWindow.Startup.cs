@@ -31,7 +31,7 @@ namespace GameFirst_IV_3
         NotifyIcon notifiyicon;
 
         //thread control
-        private Thread ApplicationThread, ApplicationMonitorThread, MonitorThread, MonitorDataThread, MonitorLanDataThread, datacontrol, getrawdata, SortThread, t1;
+        private Thread ApplicationThread, ApplicationMonitorThread, MonitorThread, MonitorDataThread, MonitorLanDataThread, datacontrol, getrawdata, SortThread, downloadThread;
 
         /**********************
          *  version variable  *
@@ -95,7 +95,7 @@ namespace GameFirst_IV_3
         private List<string[]> totalTranList = new List<string[]>();
         private List<string[]> totalLenReceiveList = new List<string[]>();
         private List<string[]> totalLenSendList = new List<string[]>();
-        private List<object[]> applicatinListData = new List<object[]>();
+        private List<object[]> applicationListData = new List<object[]>();
         private List<object[]> monitorChartList = new List<object[]>();
 
         //lan monitor

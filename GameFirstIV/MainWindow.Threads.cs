@@ -406,43 +406,43 @@ namespace GameFirst_IV_3
                         {
                             for (int i = 0; i < NetWorkCardInfo.Count; i++)
                             {
-                                bool qq = false;
+                                bool hasColor = false;
                                 for (int j = 0; j < LanColorList.Count; j++)
                                 {
                                     if (NetWorkCardInfo[i][0] == LanColorList[j][0])
                                     {
-                                        qq = true;
+                                        hasColor = true;
                                         break;
                                     }
                                 }
-                                if (!qq)
+                                if (!hasColor)
                                 {
-                                    String[] blah = new string[2];
-                                    blah[0] = NetWorkCardInfo[i][0];
+                                    String[] cardColor = new string[2];
+                                    cardColor[0] = NetWorkCardInfo[i][0];
 
-                                    bool TT = false;
+                                    bool colorUsed = false;
                                     for (int j = 0; j < LanColor.Length; j++)
                                     {
                                         for (int k = 0; k < LanColorList.Count; k++)
                                         {
                                             if (LanColorList[k][1] == LanColor[j])
                                             {
-                                                TT = true;
+                                                colorUsed = true;
                                                 break;
                                             }
                                         }
-                                        if (!TT)
+                                        if (!colorUsed)
                                         {
-                                            blah[1] = LanColor[j];
+                                            cardColor[1] = LanColor[j];
                                             break;
                                         }
                                         else
                                         {
-                                            TT = false;
+                                            colorUsed = false;
                                         }
                                     }
 
-                                    LanColorList.Add(blah);
+                                    LanColorList.Add(cardColor);
                                 }
                             }
                         }
@@ -450,16 +450,16 @@ namespace GameFirst_IV_3
                         {
                             for (int i = 0; i < LanColorList.Count; i++)
                             {
-                                bool qq = false;
+                                bool hasCard = false;
                                 for (int j = 0; j < NetWorkCardInfo.Count; j++)
                                 {
                                     if (NetWorkCardInfo[j][0] == LanColorList[i][0])
                                     {
-                                        qq = true;
+                                        hasCard = true;
                                         break;
                                     }
                                 }
-                                if (!qq)
+                                if (!hasCard)
                                 {
                                     LanColorList.Remove(LanColorList[i]);
                                 }

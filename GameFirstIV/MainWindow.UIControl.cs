@@ -625,28 +625,28 @@ namespace GameFirst_IV_3
             {
                 for (int i = 0; i < tmpprocessData.Count; i++)
                 {
-                    bool grap = false;
+                    bool whitelisted = false;
                     for (int j = 0; j < whitelistData.Count; j++)
                     {
                         try
                         {
                             if (tmpprocessData[i][1] == whitelistData[j])
                             {
-                                grap = true;
+                                whitelisted = true;
                                 break;
                             }
                         }
                         catch (Exception ex)
                         {
-                            grap = true;
+                            whitelisted = true;
                             break;
                         }
                     }
-                    if (grap == false)
+                    if (whitelisted == false)
                     {
                         if (app_Monitor_list.Children.Count > 0)
                         {
-                            bool vist = false;
+                            bool listed = false;
                             try
                             {
                                 for (int j = 0; j < app_Monitor_list.Children.Count; j++)
@@ -656,7 +656,7 @@ namespace GameFirst_IV_3
                                         String[] brushtag = ((IEnumerable)((Grid)app_Monitor_list.Children[j]).Tag).Cast<object>().Select(x => x.ToString()).ToArray();
                                         if (tmpprocessData[i][1] == brushtag[0])
                                         {
-                                            vist = true;
+                                            listed = true;
                                             break;
                                         }
                                     }
@@ -664,10 +664,10 @@ namespace GameFirst_IV_3
                             }
                             catch (Exception ex)
                             {
-                                vist = true;
+                                listed = true;
                             }
 
-                            if (vist == false)
+                            if (listed == false)
                             {
                                 try
                                 {

@@ -227,8 +227,8 @@ namespace GameFirst_IV_3
         public void getUpdateData()
         {
             showupdating();
-            t1 = new Thread(startdownload);
-            t1.Start();
+            downloadThread = new Thread(startdownload);
+            downloadThread.Start();
         }
         //按下同意後出視窗
         private void showupdating()
@@ -513,11 +513,11 @@ namespace GameFirst_IV_3
                 }
             }
             haveadd = false;
-            if (t1 != null)
+            if (downloadThread != null)
             {
-                if (t1.ThreadState == System.Threading.ThreadState.Running)
+                if (downloadThread.ThreadState == System.Threading.ThreadState.Running)
                 {
-                    t1.Abort();
+                    downloadThread.Abort();
                 }
             }
         }

@@ -179,12 +179,12 @@ namespace GameFirst_IV_3
                                                                         {
                                                                             if (this.NetWorkCardInfo.Count > 1)
                                                                             {
-                                                                                String[] local2 = Regex.Replace(location[3], @"PROCESSNAME=", String.Empty).Split('\\');
-                                                                                String local3 = local2[local2.Length - 1];
+                                                                                String[] pathParts = Regex.Replace(location[3], @"PROCESSNAME=", String.Empty).Split('\\');
+                                                                                String processName = pathParts[pathParts.Length - 1];
                                                                                 bool team = false;
                                                                                 for (int x = 0; x < this.teamingData.Count; x++)
                                                                                 {
-                                                                                    if (this.teamingData[x][0] == local3)
+                                                                                    if (this.teamingData[x][0] == processName)
                                                                                     {
                                                                                         for (int y = 0; y < this.NetWorkCardInfo.Count; y++)
                                                                                         {
@@ -194,8 +194,7 @@ namespace GameFirst_IV_3
                                                                                                 {
                                                                                                     if (this.totalLenReceiveList[l][0] == this.NetWorkCardInfo[y][0])
                                                                                                     {
-                                                                                                        int num = Convert.ToInt32(this.totalLenReceiveList[l][1]) + Convert.ToInt32(Regex.Replace(location[4], @"LEN=", String.Empty));
-                                                                                                        this.totalLenReceiveList[l][1] = num.ToString();
+                                                                                                        this.totalLenReceiveList[l][1] = (Convert.ToInt32(this.totalLenReceiveList[l][1]) + Convert.ToInt32(Regex.Replace(location[4], @"LEN=", String.Empty))).ToString();
                                                                                                         appsendadd = true;
                                                                                                         break;
                                                                                                     }
@@ -205,8 +204,7 @@ namespace GameFirst_IV_3
                                                                                             {
                                                                                                 if (this.totalLenReceiveList[l][0] == this.NetWorkCardInfo[y][0])
                                                                                                 {
-                                                                                                    int num = Convert.ToInt32(this.totalLenReceiveList[l][1]) + Convert.ToInt32(Regex.Replace(location[4], @"LEN=", String.Empty));
-                                                                                                    this.totalLenReceiveList[l][1] = num.ToString();
+                                                                                                    this.totalLenReceiveList[l][1] = (Convert.ToInt32(this.totalLenReceiveList[l][1]) + Convert.ToInt32(Regex.Replace(location[4], @"LEN=", String.Empty))).ToString();
                                                                                                     appsendadd = true;
                                                                                                     break;
                                                                                                 }
@@ -221,8 +219,7 @@ namespace GameFirst_IV_3
                                                                                 {
                                                                                     if (this.totalLenReceiveList[l][0] == this.NetWorkCardInfo[k][0])
                                                                                     {
-                                                                                        int num = Convert.ToInt32(this.totalLenReceiveList[l][1]) + Convert.ToInt32(Regex.Replace(location[4], @"LEN=", String.Empty));
-                                                                                        this.totalLenReceiveList[l][1] = num.ToString();
+                                                                                        this.totalLenReceiveList[l][1] = (Convert.ToInt32(this.totalLenReceiveList[l][1]) + Convert.ToInt32(Regex.Replace(location[4], @"LEN=", String.Empty))).ToString();
                                                                                         appsendadd = true;
                                                                                         break;
                                                                                     }
@@ -232,8 +229,7 @@ namespace GameFirst_IV_3
                                                                             {
                                                                                 if (this.totalLenReceiveList[l][0] == this.NetWorkCardInfo[k][0])
                                                                                 {
-                                                                                    int num = Convert.ToInt32(this.totalLenReceiveList[l][1]) + Convert.ToInt32(Regex.Replace(location[4], @"LEN=", String.Empty));
-                                                                                    this.totalLenReceiveList[l][1] = num.ToString();
+                                                                                    this.totalLenReceiveList[l][1] = (Convert.ToInt32(this.totalLenReceiveList[l][1]) + Convert.ToInt32(Regex.Replace(location[4], @"LEN=", String.Empty))).ToString();
                                                                                     appsendadd = true;
                                                                                     break;
                                                                                 }
@@ -313,12 +309,12 @@ namespace GameFirst_IV_3
                                                                             {
                                                                                 if (this.NetWorkCardInfo.Count > 1)
                                                                                 {
-                                                                                    String[] local2 = Regex.Replace(location[3], @"PROCESSNAME=", String.Empty).Split('\\');
-                                                                                    String local3 = local2[local2.Length - 1];
+                                                                                    String[] pathParts = Regex.Replace(location[3], @"PROCESSNAME=", String.Empty).Split('\\');
+                                                                                    String processName = pathParts[pathParts.Length - 1];
                                                                                     bool team = false;
                                                                                     for (int x = 0; x < this.teamingData.Count; x++)
                                                                                     {
-                                                                                        if (this.teamingData[x][0] == local3)
+                                                                                        if (this.teamingData[x][0] == processName)
                                                                                         {
                                                                                             for (int y = 0; y < this.NetWorkCardInfo.Count; y++)
                                                                                             {
@@ -328,8 +324,7 @@ namespace GameFirst_IV_3
                                                                                                     {
                                                                                                         if (this.totalLenSendList[l][0] == this.NetWorkCardInfo[y][0])
                                                                                                         {
-                                                                                                            int num = Convert.ToInt32(this.totalLenSendList[l][1]) + Convert.ToInt32(Regex.Replace(location[4], @"LEN=", String.Empty));
-                                                                                                            this.totalLenSendList[l][1] = num.ToString();
+                                                                                                            this.totalLenSendList[l][1] = (Convert.ToInt32(this.totalLenSendList[l][1]) + Convert.ToInt32(Regex.Replace(location[4], @"LEN=", String.Empty))).ToString();
                                                                                                             appsendadd = true;
                                                                                                             break;
                                                                                                         }
@@ -339,8 +334,7 @@ namespace GameFirst_IV_3
                                                                                                 {
                                                                                                     if (this.totalLenSendList[l][0] == this.NetWorkCardInfo[y][0])
                                                                                                     {
-                                                                                                        int num = Convert.ToInt32(this.totalLenSendList[l][1]) + Convert.ToInt32(Regex.Replace(location[4], @"LEN=", String.Empty));
-                                                                                                        this.totalLenSendList[l][1] = num.ToString();
+                                                                                                        this.totalLenSendList[l][1] = (Convert.ToInt32(this.totalLenSendList[l][1]) + Convert.ToInt32(Regex.Replace(location[4], @"LEN=", String.Empty))).ToString();
                                                                                                         appsendadd = true;
                                                                                                         break;
                                                                                                     }
@@ -355,8 +349,7 @@ namespace GameFirst_IV_3
                                                                                     {
                                                                                         if (this.totalLenSendList[l][0] == this.NetWorkCardInfo[k][0])
                                                                                         {
-                                                                                            int num = Convert.ToInt32(this.totalLenSendList[l][1]) + Convert.ToInt32(Regex.Replace(location[4], @"LEN=", String.Empty));
-                                                                                            this.totalLenSendList[l][1] = num.ToString();
+                                                                                            this.totalLenSendList[l][1] = (Convert.ToInt32(this.totalLenSendList[l][1]) + Convert.ToInt32(Regex.Replace(location[4], @"LEN=", String.Empty))).ToString();
                                                                                             appsendadd = true;
                                                                                             break;
                                                                                         }
@@ -366,8 +359,7 @@ namespace GameFirst_IV_3
                                                                                 {
                                                                                     if (this.totalLenSendList[l][0] == this.NetWorkCardInfo[k][0])
                                                                                     {
-                                                                                        int num = Convert.ToInt32(this.totalLenSendList[l][1]) + Convert.ToInt32(Regex.Replace(location[4], @"LEN=", String.Empty));
-                                                                                        this.totalLenSendList[l][1] = num.ToString();
+                                                                                        this.totalLenSendList[l][1] = (Convert.ToInt32(this.totalLenSendList[l][1]) + Convert.ToInt32(Regex.Replace(location[4], @"LEN=", String.Empty))).ToString();
                                                                                         appsendadd = true;
                                                                                         break;
                                                                                     }
