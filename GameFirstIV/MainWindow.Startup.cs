@@ -253,11 +253,11 @@ namespace GameFirst_IV_3
 
                 bool isset = false; //check background color
                 var background_selector = new setBackground();
-                string[] b_tmp = getupdateInfo().Split(';');//find base
+                string[] baseboard = getupdateInfo().Split(';');//find base
 
                 for (int i = 0; i < AllbasebordType.Count; i++)
                 {
-                    if (b_tmp[1] == AllbasebordType[i][1])
+                    if (baseboard[1] == AllbasebordType[i][1])
                     {
                         try
                         {

@@ -39,8 +39,8 @@ namespace GameFirst_IV_3
             {
                 if (System.Text.RegularExpressions.Regex.Replace(data[i], @"\r", string.Empty) != "")
                 {
-                    String gamePortArrayNdash = System.Text.RegularExpressions.Regex.Replace(data[i], @"\r", string.Empty);
-                    reTempList.Add(gamePortArrayNdash);
+                    String entry = System.Text.RegularExpressions.Regex.Replace(data[i], @"\r", string.Empty);
+                    reTempList.Add(entry);
                 }
 
             }
