@@ -114,7 +114,7 @@ namespace GameFirst_IV_3
             if (modeselect == "auto")
             {
                 prioritycb.Items.Add(cutPriorityString(FindResource("priority_auto").ToString()));
-                prioritycb.SelectedItem = (prioritycb.Items[0]);
+                prioritycb.SelectedItem = prioritycb.Items[0];
             }
             else
             {
@@ -134,29 +134,29 @@ namespace GameFirst_IV_3
                                 switch (entry[1])
                                 {
                                     case "1":
-                                        prioritycb.SelectedItem = (prioritycb.Items[0]);
+                                        prioritycb.SelectedItem = prioritycb.Items[0];
                                         break;
                                     case "2":
-                                        prioritycb.SelectedItem = (prioritycb.Items[1]);
+                                        prioritycb.SelectedItem = prioritycb.Items[1];
                                         break;
                                     case "3":
-                                        prioritycb.SelectedItem = (prioritycb.Items[2]);
+                                        prioritycb.SelectedItem = prioritycb.Items[2];
                                         break;
                                     case "4":
-                                        prioritycb.SelectedItem = (prioritycb.Items[3]);
+                                        prioritycb.SelectedItem = prioritycb.Items[3];
                                         break;
                                     case "5":
-                                        prioritycb.SelectedItem = (prioritycb.Items[4]);
+                                        prioritycb.SelectedItem = prioritycb.Items[4];
                                         break;
                                     default:
-                                        prioritycb.SelectedItem = (prioritycb.Items[2]);
+                                        prioritycb.SelectedItem = prioritycb.Items[2];
                                         break;
                                 }
                                 break;
                             }
                             else
                             {
-                                prioritycb.SelectedItem = (prioritycb.Items[2]);
+                                prioritycb.SelectedItem = prioritycb.Items[2];
                             }
                         }
                         break;
@@ -169,29 +169,29 @@ namespace GameFirst_IV_3
                                 switch (entry[1])
                                 {
                                     case "1":
-                                        prioritycb.SelectedItem = (prioritycb.Items[0]);
+                                        prioritycb.SelectedItem = prioritycb.Items[0];
                                         break;
                                     case "2":
-                                        prioritycb.SelectedItem = (prioritycb.Items[1]);
+                                        prioritycb.SelectedItem = prioritycb.Items[1];
                                         break;
                                     case "3":
-                                        prioritycb.SelectedItem = (prioritycb.Items[2]);
+                                        prioritycb.SelectedItem = prioritycb.Items[2];
                                         break;
                                     case "4":
-                                        prioritycb.SelectedItem = (prioritycb.Items[3]);
+                                        prioritycb.SelectedItem = prioritycb.Items[3];
                                         break;
                                     case "5":
-                                        prioritycb.SelectedItem = (prioritycb.Items[4]);
+                                        prioritycb.SelectedItem = prioritycb.Items[4];
                                         break;
                                     default:
-                                        prioritycb.SelectedItem = (prioritycb.Items[2]);
+                                        prioritycb.SelectedItem = prioritycb.Items[2];
                                         break;
                                 }
                                 break;
                             }
                             else
                             {
-                                prioritycb.SelectedItem = (prioritycb.Items[2]);
+                                prioritycb.SelectedItem = prioritycb.Items[2];
                             }
                         }
                         break;
@@ -204,29 +204,29 @@ namespace GameFirst_IV_3
                                 switch (entry[1])
                                 {
                                     case "1":
-                                        prioritycb.SelectedItem = (prioritycb.Items[0]);
+                                        prioritycb.SelectedItem = prioritycb.Items[0];
                                         break;
                                     case "2":
-                                        prioritycb.SelectedItem = (prioritycb.Items[1]);
+                                        prioritycb.SelectedItem = prioritycb.Items[1];
                                         break;
                                     case "3":
-                                        prioritycb.SelectedItem = (prioritycb.Items[2]);
+                                        prioritycb.SelectedItem = prioritycb.Items[2];
                                         break;
                                     case "4":
-                                        prioritycb.SelectedItem = (prioritycb.Items[3]);
+                                        prioritycb.SelectedItem = prioritycb.Items[3];
                                         break;
                                     case "5":
-                                        prioritycb.SelectedItem = (prioritycb.Items[4]);
+                                        prioritycb.SelectedItem = prioritycb.Items[4];
                                         break;
                                     default:
-                                        prioritycb.SelectedItem = (prioritycb.Items[2]);
+                                        prioritycb.SelectedItem = prioritycb.Items[2];
                                         break;
                                 }
                                 break;
                             }
                             else
                             {
-                                prioritycb.SelectedItem = (prioritycb.Items[2]);
+                                prioritycb.SelectedItem = prioritycb.Items[2];
                             }
                         }
                         break;
@@ -239,29 +239,29 @@ namespace GameFirst_IV_3
                                 switch (entry[1])
                                 {
                                     case "1":
-                                        prioritycb.SelectedItem = (prioritycb.Items[0]);
+                                        prioritycb.SelectedItem = prioritycb.Items[0];
                                         break;
                                     case "2":
-                                        prioritycb.SelectedItem = (prioritycb.Items[1]);
+                                        prioritycb.SelectedItem = prioritycb.Items[1];
                                         break;
                                     case "3":
-                                        prioritycb.SelectedItem = (prioritycb.Items[2]);
+                                        prioritycb.SelectedItem = prioritycb.Items[2];
                                         break;
                                     case "4":
-                                        prioritycb.SelectedItem = (prioritycb.Items[3]);
+                                        prioritycb.SelectedItem = prioritycb.Items[3];
                                         break;
                                     case "5":
-                                        prioritycb.SelectedItem = (prioritycb.Items[4]);
+                                        prioritycb.SelectedItem = prioritycb.Items[4];
                                         break;
                                     default:
-                                        prioritycb.SelectedItem = (prioritycb.Items[2]);
+                                        prioritycb.SelectedItem = prioritycb.Items[2];
                                         break;
                                 }
                                 break;
                             }
                             else
                             {
-                                prioritycb.SelectedItem = (prioritycb.Items[2]);
+                                prioritycb.SelectedItem = prioritycb.Items[2];
                             }
                         }
                         break;
@@ -287,7 +287,7 @@ namespace GameFirst_IV_3
             {
                 bondingcb.Items.Add(NetWorkCardInfo[i][0]);
             }
-            if (bondingcb.Items.Count > 0) bondingcb.SelectedItem = (bondingcb.Items[0]);
+            if (bondingcb.Items.Count > 0) bondingcb.SelectedItem = bondingcb.Items[0];
             bondingcb.SelectionChanged += new SelectionChangedEventHandler(netCombox_SelectionChanged);
 
             Grid net_color = new Grid();
