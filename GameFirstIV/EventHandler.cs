@@ -2028,9 +2028,9 @@ namespace GameFirst_IV_3
         }
         public unsafe void tcpReceiveout(ulong id, byte[] buf)
         {
-            fixed (byte* pSecurityPacket = buf)
+            fixed (byte* pPacket = buf)
             {
-                NFAPI.nf_tcpPostReceive(id, (IntPtr)pSecurityPacket, buf.Length);
+                NFAPI.nf_tcpPostReceive(id, (IntPtr)pPacket, buf.Length);
             }
         }
         public void tcpReceive(ulong id, IntPtr buf, int len)
@@ -2403,9 +2403,9 @@ namespace GameFirst_IV_3
         }
         public unsafe void tcpSendout(ulong id, byte[] buf)
         {
-            fixed (byte* pSecurityPacket = buf)
+            fixed (byte* pPacket = buf)
             {
-                NFAPI.nf_tcpPostSend(id, (IntPtr)pSecurityPacket, buf.Length);
+                NFAPI.nf_tcpPostSend(id, (IntPtr)pPacket, buf.Length);
             }
         }
         public void tcpSend(ulong id, IntPtr buf, int len)

@@ -177,12 +177,12 @@ namespace GameFirst_IV_3
             notifiyicon.Visible = true;
 
             System.Windows.Forms.ContextMenu contextMenu = new System.Windows.Forms.ContextMenu();
-            System.Windows.Forms.MenuItem menuItem2 = new System.Windows.Forms.MenuItem();
-            menuItem2.Index = 0;
-            menuItem2.Text = this.FindResource("notifiyicon_string").ToString();
-            menuItem2.Click += new System.EventHandler(this.notifyIconMenuItem_Click);
+            System.Windows.Forms.MenuItem menuItem = new System.Windows.Forms.MenuItem();
+            menuItem.Index = 0;
+            menuItem.Text = this.FindResource("notifiyicon_string").ToString();
+            menuItem.Click += new System.EventHandler(this.notifyIconMenuItem_Click);
 
-            contextMenu.MenuItems.Add(menuItem2);
+            contextMenu.MenuItems.Add(menuItem);
             notifiyicon.ContextMenu = contextMenu;
             notifiyicon.DoubleClick += new System.EventHandler(this.notifiyicon_DoubleClick);
         }
