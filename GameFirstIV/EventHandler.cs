@@ -864,6 +864,7 @@ namespace GameFirst_IV_3
                             {
                                 if (idlist[i][0] == id.ToString())
                                 {
+                                    sendMessageFlag.WaitOne(); //messageControl takes the list under it
                                     try
                                     {
                                         if (TCP_SendMessage.Count > 0)
@@ -896,6 +897,7 @@ namespace GameFirst_IV_3
                                         }
                                     }
                                     catch (Exception ) { }
+                                    sendMessageFlag.ReleaseMutex();
                                     break;
                                 }
                             }
@@ -995,6 +997,7 @@ namespace GameFirst_IV_3
                             {
                                 if (idlist[i][0] == id.ToString())
                                 {
+                                    sendMessageFlag.WaitOne(); //messageControl takes the list under it
                                     try
                                     {
                                         if (TCP_SendMessage.Count > 0)
@@ -1027,6 +1030,7 @@ namespace GameFirst_IV_3
                                         }
                                     }
                                     catch (Exception ) { }
+                                    sendMessageFlag.ReleaseMutex();
                                     break;
                                 }
                             }
@@ -1126,6 +1130,7 @@ namespace GameFirst_IV_3
                             {
                                 if (idlist[i][0] == id.ToString())
                                 {
+                                    sendMessageFlag.WaitOne(); //messageControl takes the list under it
                                     try
                                     {
                                         if (TCP_SendMessage.Count > 0)
@@ -1158,6 +1163,7 @@ namespace GameFirst_IV_3
                                         }
                                     }
                                     catch (Exception ) { }
+                                    sendMessageFlag.ReleaseMutex();
                                     break;
                                 }
                             }
@@ -1255,6 +1261,7 @@ namespace GameFirst_IV_3
                             {
                                 if (idlist[i][0] == id.ToString())
                                 {
+                                    sendMessageFlag.WaitOne(); //messageControl takes the list under it
                                     try
                                     {
                                         if (TCP_SendMessage.Count > 0)
@@ -1287,6 +1294,7 @@ namespace GameFirst_IV_3
                                         }
                                     }
                                     catch (Exception ) { }
+                                    sendMessageFlag.ReleaseMutex();
                                     break;
                                 }
                             }
@@ -1367,7 +1375,7 @@ namespace GameFirst_IV_3
         {
             while (true)
             {
-                if (TCP_TransMessage.Count > 0)
+                if (TCP_TransMessage.Count > 0 || TCP_SendMessage.Count > 0)
                 {
                     List<string> messageList = new List<string>();
                     transMessageFlag.WaitOne();
@@ -1424,12 +1432,13 @@ namespace GameFirst_IV_3
                     {
                         try
                         {
-                            StreamWriter sw = new StreamWriter("database\\tmp\\session_id.log", true);
-                            for (int i = 0; i < Session_Message.Count; i++)
+                            using (StreamWriter sw = new StreamWriter("database\\tmp\\session_id.log", true))
                             {
-                                sw.WriteLine(Session_Message.Dequeue());
+                                while (Session_Message.Count > 0)
+                                {
+                                    sw.WriteLine(Session_Message.Dequeue());
+                                }
                             }
-                            sw.Close();
                         }
                         catch (Exception ) { continue; }
                         break;
@@ -1441,16 +1450,17 @@ namespace GameFirst_IV_3
                     {
                         try
                         {
-                            StreamWriter sw = new StreamWriter("database\\tmp\\Process_data.log", false);
-                            for (int j = 0; j < Process_List.Count; j++)
+                            using (StreamWriter sw = new StreamWriter("database\\tmp\\Process_data.log", false))
                             {
-                                if (Process_List[j][1] != "System")
+                                for (int j = 0; j < Process_List.Count; j++)
                                 {
-                                    string str = Process_List[j][0] + ";" + Process_List[j][1];
-                                    sw.WriteLine(str);
+                                    if (Process_List[j][1] != "System")
+                                    {
+                                        string str = Process_List[j][0] + ";" + Process_List[j][1];
+                                        sw.WriteLine(str);
+                                    }
                                 }
                             }
-                            sw.Close();
                         }
                         catch (Exception ) { continue; }
                         break;
@@ -1497,8 +1507,11 @@ namespace GameFirst_IV_3
                         try
                         {
                             speedcontroldown.Clear();
-                            StreamReader streamreader4 = new StreamReader("database\\setspeed_list_down.log");
-                            string[] tmpspeedcontroldown = streamreader4.ReadToEnd().Split(new Char[] { '\n' });
+                            string[] tmpspeedcontroldown;
+                            using (StreamReader streamreader4 = new StreamReader("database\\setspeed_list_down.log"))
+                            {
+                                tmpspeedcontroldown = streamreader4.ReadToEnd().Split(new Char[] { '\n' });
+                            }
                             for (int i = 0; i < tmpspeedcontroldown.Length; i++)
                             {
                                 if (tmpspeedcontroldown[i] != "")
@@ -1512,7 +1525,6 @@ namespace GameFirst_IV_3
                                     }
                                 }
                             }
-                            streamreader4.Close();
                         }
                         catch (Exception ) { continue; }
                         break;
@@ -1525,8 +1537,11 @@ namespace GameFirst_IV_3
                         try
                         {
                             speedcontrolup.Clear();
-                            StreamReader streamreader4 = new StreamReader("database\\setspeed_list_up.log");
-                            string[] tmpspeedcontrolup = streamreader4.ReadToEnd().Split(new Char[] { '\n' });
+                            string[] tmpspeedcontrolup;
+                            using (StreamReader streamreader4 = new StreamReader("database\\setspeed_list_up.log"))
+                            {
+                                tmpspeedcontrolup = streamreader4.ReadToEnd().Split(new Char[] { '\n' });
+                            }
                             for (int i = 0; i < tmpspeedcontrolup.Length; i++)
                             {
                                 if (tmpspeedcontrolup[i] != "")
@@ -1540,7 +1555,6 @@ namespace GameFirst_IV_3
                                     }
                                 }
                             }
-                            streamreader4.Close();
                         }
                         catch (Exception ) { continue; }
                         break;
@@ -1810,24 +1824,33 @@ namespace GameFirst_IV_3
         {
             while (true)
             {
-                for (int i = 0; i < teamingIPList.Count; i++)
+                teamingIPFlag.WaitOne();
+                try
                 {
-                    if (Convert.ToBoolean(teamingIPList[i][3]))
+                    for (int i = 0; i < teamingIPList.Count; i++)
                     {
-                        teamingIPList[i][2] = Convert.ToInt32(teamingIPList[i][2]) + 1;
-                    }
-                    else
-                    {
-                        teamingIPList[i][2] = 0;
-                    }
-                    if (Convert.ToInt32(teamingIPList[i][2]) > 30)
-                    {
-                        if (teamingIPList[i][1] != null)
+                        if (Convert.ToBoolean(teamingIPList[i][3]))
                         {
-                            TeamingControl("Disconnect", teamingIPList[i][0].ToString(), teamingIPList[i][1].ToString(), "", null);
-                            teamingIPList.Remove(teamingIPList[i]);
+                            teamingIPList[i][2] = Convert.ToInt32(teamingIPList[i][2]) + 1;
+                        }
+                        else
+                        {
+                            teamingIPList[i][2] = 0;
+                        }
+                        if (Convert.ToInt32(teamingIPList[i][2]) > 30)
+                        {
+                            if (teamingIPList[i][1] != null)
+                            {
+                                TeamingControl("Disconnect", teamingIPList[i][0].ToString(), teamingIPList[i][1].ToString(), "", null);
+                                teamingIPList.Remove(teamingIPList[i]);
+                                i--;
+                            }
                         }
                     }
+                }
+                finally
+                {
+                    teamingIPFlag.ReleaseMutex();
                 }
                 Thread.Sleep(1000);
                 timer++;
@@ -2557,6 +2580,7 @@ namespace GameFirst_IV_3
                                         {
                                             if (idlist[i][0] == id.ToString())
                                             {
+                                                sendMessageFlag.WaitOne(); //messageControl takes the list under it
                                                 try
                                                 {
                                                     if (TCP_SendMessage.Count > 0)
@@ -2589,6 +2613,7 @@ namespace GameFirst_IV_3
                                                     }
                                                 }
                                                 catch (Exception ) { }
+                                                sendMessageFlag.ReleaseMutex();
                                                 break;
                                             }
                                         }

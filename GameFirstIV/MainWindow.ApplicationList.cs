@@ -283,10 +283,15 @@ namespace GameFirst_IV_3
             bondingcb.Margin = new Thickness(prioritycb.Width + prioritycb.Margin.Left + 5, 16, 0, 0);
             bondingcb.Foreground = Brushes.White;
             
-            for (int i = 0; i < NetWorkCardInfo.Count; i++)
+            networkcardinfoFlag.WaitOne();
+            try
             {
-                bondingcb.Items.Add(NetWorkCardInfo[i][0]);
+                for (int i = 0; i < NetWorkCardInfo.Count; i++)
+                {
+                    bondingcb.Items.Add(NetWorkCardInfo[i][0]);
+                }
             }
+            finally { networkcardinfoFlag.ReleaseMutex(); }
             if (bondingcb.Items.Count > 0) bondingcb.SelectedItem = bondingcb.Items[0];
             bondingcb.SelectionChanged += new SelectionChangedEventHandler(netCombox_SelectionChanged);
 

@@ -216,10 +216,10 @@ namespace GameFirst_IV_3
                 if(app_list_panel.Children[i] is Grid)
                 {
                     Grid newgrid = (Grid)(app_list_panel.Children[i]);
+                    int d_value = 0; //the row's bars come before its labels
+                    int u_value = 0;
                     for (int j = 0; j < newgrid.Children.Count; j++)
                     {
-                        int d_value = 0;
-                        int u_value = 0;
                         if (newgrid.Children[j] is ProgressBar)
                         {
                             if (((ProgressBar)(newgrid.Children[j])).Name == "upload_progressBar")

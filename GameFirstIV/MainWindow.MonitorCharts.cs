@@ -128,7 +128,7 @@ namespace GameFirst_IV_3
 
                         List<double> tmp_speed = new List<double>();
                         List<double> tmp_time = new List<double>();
-                        for (int j = networkData.Length; j > 1; j--)
+                        for (int j = networkData.Length; j > 0; j--)
                         {
                             double tmp = 0;
                             if (networkData[j - 1] != null) tmp = (Convert.ToDouble(networkData[j - 1].Split(';')[1]) / 1024) * 8;
@@ -241,7 +241,7 @@ namespace GameFirst_IV_3
 
                         List<double> tmp_speed = new List<double>();
                         List<double> tmp_time = new List<double>();
-                        for (int j = networkData.Length; j > 1; j--)
+                        for (int j = networkData.Length; j > 0; j--)
                         {
                             double tmp = 0;
                             if (networkData[j - 1] != null) tmp = (Convert.ToDouble(networkData[j - 1].Split(';')[1]) / 1024) * 8;
@@ -639,7 +639,7 @@ namespace GameFirst_IV_3
 
                         List<double> tmp_speed = new List<double>();
                         List<double> tmp_time = new List<double>();
-                        for (int j = networkData.Length; j > 1; j--)
+                        for (int j = networkData.Length; j > 0; j--)
                         {
                             double tmp = 0;
                             if (networkData[j - 1] != null) tmp = (Convert.ToDouble(networkData[j - 1].Split(';')[1]) / 1024) * 8;
@@ -695,7 +695,7 @@ namespace GameFirst_IV_3
 
                         List<double> tmp_speed = new List<double>();
                         List<double> tmp_time = new List<double>();
-                        for (int j = networkData.Length; j > 1; j--)
+                        for (int j = networkData.Length; j > 0; j--)
                         {
                             double tmp = 0;
                             if (networkData[j - 1] != null) tmp = (Convert.ToDouble(networkData[j - 1].Split(';')[1]) / 1024) * 8;

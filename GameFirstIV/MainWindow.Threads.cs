@@ -402,7 +402,7 @@ namespace GameFirst_IV_3
 
                     if (LanColorList.Count > 0)
                     {
-                        if (NetWorkCardInfo.Count > LanColorList.Count)
+                        if (NetWorkCardInfo.Count >= LanColorList.Count) //equal counts: one card may have replaced another
                         {
                             for (int i = 0; i < NetWorkCardInfo.Count; i++)
                             {
@@ -446,7 +446,7 @@ namespace GameFirst_IV_3
                                 }
                             }
                         }
-                        else if (NetWorkCardInfo.Count < LanColorList.Count)
+                        if (NetWorkCardInfo.Count < LanColorList.Count)
                         {
                             for (int i = 0; i < LanColorList.Count; i++)
                             {
@@ -462,6 +462,7 @@ namespace GameFirst_IV_3
                                 if (!hasCard)
                                 {
                                     LanColorList.Remove(LanColorList[i]);
+                                    i--;
                                 }
                             }
                         }
@@ -511,9 +512,14 @@ namespace GameFirst_IV_3
                             sr1.Close();
                             break;
                         }
-                        catch (Exception)
+                        catch (Exception e)
                         {
-
+                            if (e is FileNotFoundException || e is DirectoryNotFoundException || e is UnauthorizedAccessException)
+                            {
+                                Process_data_log = new String[0]; //gone since the check: nothing to read
+                                break;
+                            }
+                            Thread.Sleep(100); //locked by a writer: read again shortly
                         }
                     }
 
@@ -551,9 +557,14 @@ namespace GameFirst_IV_3
                             sr1.Close();
                             break;
                         }
-                        catch (Exception)
+                        catch (Exception e)
                         {
-
+                            if (e is FileNotFoundException || e is DirectoryNotFoundException || e is UnauthorizedAccessException)
+                            {
+                                session_id_log = new String[0]; //gone since the check: nothing to read
+                                break;
+                            }
+                            Thread.Sleep(100); //locked by a writer: read again shortly
                         }
                     }
 
@@ -562,9 +573,9 @@ namespace GameFirst_IV_3
                         if (session_id_log[k] != "")
                         {
                             string[] sessiondata = System.Text.RegularExpressions.Regex.Replace(session_id_log[k], @"\r", string.Empty).Split(';');
-                            if (sessiondata.Length > 1)
+                            DateTime recordtime;
+                            if (sessiondata.Length > 2 && DateTime.TryParse(sessiondata[2], out recordtime))
                             {
-                                DateTime recordtime = Convert.ToDateTime(sessiondata[2]);
                                 if (recordtime > DateTime.Now.AddMinutes(-60))
                                 {
                                     SessionData.Add(sessiondata);
@@ -577,12 +588,13 @@ namespace GameFirst_IV_3
                     {
                         try
                         {
-                            StreamWriter sw = new StreamWriter("database\\tmp\\session_id.log", false);
-                            for (int i = 0; i < SessionData.Count; i++)
+                            using (StreamWriter sw = new StreamWriter("database\\tmp\\session_id.log", false))
                             {
-                                sw.WriteLine(SessionData[i][0] + ";" + SessionData[i][1] + ";" + SessionData[i][2]);
+                                for (int i = 0; i < SessionData.Count; i++)
+                                {
+                                    sw.WriteLine(SessionData[i][0] + ";" + SessionData[i][1] + ";" + SessionData[i][2]);
+                                }
                             }
-                            sw.Close();
                             break;
                         }
                         catch (Exception)

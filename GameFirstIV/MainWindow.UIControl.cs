@@ -671,7 +671,11 @@ namespace GameFirst_IV_3
                             {
                                 try
                                 {
-                                    String fullpath = Process.GetProcessById(Convert.ToInt32(tmpprocessData[i][0])).MainModule.FileName;
+                                    String fullpath;
+                                    using (Process process = Process.GetProcessById(Convert.ToInt32(tmpprocessData[i][0])))
+                                    {
+                                        fullpath = process.MainModule.FileName;
+                                    }
                                     MonitorAddList(tmpprocessData[i][0], tmpprocessData[i][1], fullpath);
                                 }
                                 catch (Exception ex)
@@ -691,7 +695,11 @@ namespace GameFirst_IV_3
                         {
                             try
                             {
-                                String fullpath = Process.GetProcessById(Convert.ToInt32(tmpprocessData[i][0])).MainModule.FileName;
+                                String fullpath;
+                                using (Process process = Process.GetProcessById(Convert.ToInt32(tmpprocessData[i][0])))
+                                {
+                                    fullpath = process.MainModule.FileName;
+                                }
                                 MonitorAddList(tmpprocessData[i][0], tmpprocessData[i][1], fullpath);
                             }
                             catch (Exception ex)

@@ -176,20 +176,7 @@ namespace GameFirst_IV_3
                     if (ver != null)
                     {
 
-                        string[] newver = ver.Split('.');
-                        string[] myver = VerID.Split('.');
-                        string wNewver = "";
-                        string wmyver = "";
-
-                        for (int i = 0; i < newver.Length; i++)
-                        {
-                            wNewver = wNewver + newver[i];
-                        }
-                        for (int k = 0; k < newver.Length && k < myver.Length; k++)
-                        {
-                            wmyver = wmyver + myver[k];
-                        }
-                        if (Convert.ToInt32(wNewver) > Convert.ToInt32(wmyver))
+                        if (new Version(ver) > new Version(VerID)) //part by part: 1.10.0 is newer than 1.5.23
                         {
                             addUpdateGrid("update");
                         }
@@ -509,6 +496,7 @@ namespace GameFirst_IV_3
                     if (((Grid)main_grid.Children[h]).Name == "update_pop_window")
                     {
                         main_grid.Children.Remove(main_grid.Children[h]);
+                        h--;
                     }
                 }
             }
@@ -545,6 +533,7 @@ namespace GameFirst_IV_3
                     if (((Grid)main_grid.Children[h]).Name == "update_pop_window")
                     {
                         main_grid.Children.Remove(main_grid.Children[h]);
+                        h--;
                     }
                 }
             }

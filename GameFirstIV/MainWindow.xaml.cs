@@ -906,7 +906,11 @@ namespace GameFirst_IV_3
                             {
                                 try
                                 {
-                                    String processlocation = Process.GetProcessById(Convert.ToInt32(templocalprocessData[j][0])).MainModule.FileName;
+                                    String processlocation;
+                                    using (Process process = Process.GetProcessById(Convert.ToInt32(templocalprocessData[j][0])))
+                                    {
+                                        processlocation = process.MainModule.FileName;
+                                    }
 
                                     ApplicationAddList(templocalprocessData[j][0], templocalprocessData[j][1], processlocation);
                                 }
@@ -929,7 +933,11 @@ namespace GameFirst_IV_3
                         {
                             try
                             {
-                                String processlocation = Process.GetProcessById(Convert.ToInt32(templocalprocessData[j][0])).MainModule.FileName;
+                                String processlocation;
+                                using (Process process = Process.GetProcessById(Convert.ToInt32(templocalprocessData[j][0])))
+                                {
+                                    processlocation = process.MainModule.FileName;
+                                }
 
                                 ApplicationAddList(templocalprocessData[j][0], templocalprocessData[j][1], processlocation);
                             }
