@@ -500,7 +500,7 @@ namespace GameFirst_IV_3
             {
                 processData.Clear();
                 //Process_data.log
-                String[] Process_data_log = null;
+                String[] Process_data_log = new String[0];
                 if (File.Exists("database\\tmp\\Process_data.log"))
                 {
                     for (; ; )
@@ -516,8 +516,7 @@ namespace GameFirst_IV_3
                         {
                             if (e is FileNotFoundException || e is DirectoryNotFoundException || e is UnauthorizedAccessException)
                             {
-                                Process_data_log = new String[0]; //gone since the check: nothing to read
-                                break;
+                                break; //gone since the check: nothing to read
                             }
                             Thread.Sleep(100); //locked by a writer: read again shortly
                         }
@@ -545,7 +544,7 @@ namespace GameFirst_IV_3
             try
             {
                 SessionData.Clear();
-                String[] session_id_log = null;
+                String[] session_id_log = new String[0];
                 if (File.Exists("database\\tmp\\session_id.log"))
                 {
                     for (; ; )
@@ -561,8 +560,7 @@ namespace GameFirst_IV_3
                         {
                             if (e is FileNotFoundException || e is DirectoryNotFoundException || e is UnauthorizedAccessException)
                             {
-                                session_id_log = new String[0]; //gone since the check: nothing to read
-                                break;
+                                break; //gone since the check: nothing to read
                             }
                             Thread.Sleep(100); //locked by a writer: read again shortly
                         }
